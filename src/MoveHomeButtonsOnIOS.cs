@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; attaching it has no effect.
+/// </summary>
+public class MoveHomeButtonsOnIOS : MonoBehaviour
+{
+}
