@@ -1,4 +1,5 @@
 using UnityEngine;
+using System;
 using UniRx;
 
 public abstract class AdBase : MonoBehaviour, IAd {

@@ -253,7 +253,7 @@ public class CharacterPlayState : MonoBehaviour, IState
 			
 			// Homeの経験表示も更新しておく
 			HomeView homeView = homeState.screen.GetComponent<HomeView>();
-			homeView.RefreshDisplayLevel(levelChanged: true, expChanged: true, moneyChanged: false, expChangeAnimation: didLevelUp);
+			homeView.RefreshDisplayLevel(level: true, exp: true, lapExpBar: didLevelUp);
 		}
 		
 		// The ball only fades when the stock runs out.

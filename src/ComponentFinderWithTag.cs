@@ -48,13 +48,13 @@ public class ComponentFinderWithTag<T> where T : Component
         return component;
     }
 
-    public T Cached(bool suppressError = false)
+    public T Cached(bool noErrorReporting = false)
     {
         // Unity's bool test also treats a destroyed component as missing, so a destroyed cached
         // component is looked up again.
         if (!_cached)
         {
-            _cached = Find(suppressError);
+            _cached = Find(noErrorReporting);
         }
         return _cached;
     }

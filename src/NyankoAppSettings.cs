@@ -72,9 +72,9 @@ public class NyankoAppSettings : AppSettings
 		var cageItemsData = DataFinder.Cached<ICageItemsData>();
 		return new CatEvolutionRequirements(
 			level         : levelData.level,
-			ballLevel     : NyankoCageItems.Ball(cageItemsData).current,
-			towerLevel    : NyankoCageItems.Tower(cageItemsData).current,
-			litterboxLevel: NyankoCageItems.Litterbox(cageItemsData).current
+			ball          : NyankoCageItems.Ball(cageItemsData).current,
+			tower         : NyankoCageItems.Tower(cageItemsData).current,
+			litterbox     : NyankoCageItems.Litterbox(cageItemsData).current
 		);
 	}
 	

@@ -54,7 +54,7 @@ public class PurchasableItemsView : MonoBehaviour
 
         // Only ids listed in the settings are shown, in that order; ids the store does not return
         // are skipped.
-        string[] productIds = iapSettings.productIds;
+        IEnumerable<string> productIds = iapSettings.productIds;
         foreach (string productId in productIds)
         {
             IStoreProduct product = _store.GetProduct(productId);

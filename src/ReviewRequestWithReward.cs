@@ -50,7 +50,7 @@ public class ReviewRequestWithReward : MonoBehaviour
                     // Once reviewed is set, later responses in this version give no reward and
                     // change nothing.
                     if (!reviewed) {
-                        if (response == ReviewRequestWindow.UserResponse.Rate) {
+                        if (response == ReviewRequestWindow.UserResponse.Rated) {
                             // Reward the user, only when they first decide to rate us
                             DataFinder.Cached<ICountableItemsData>().Booster().Acquire(3);
 
@@ -65,7 +65,7 @@ public class ReviewRequestWithReward : MonoBehaviour
 
                         // A later-reminder response leaves reviewed false, so ShowIfFirstTime will
                         // ask again.
-                        if (response == ReviewRequestWindow.UserResponse.Rate || response == ReviewRequestWindow.UserResponse.Never) {
+                        if (response == ReviewRequestWindow.UserResponse.Rated || response == ReviewRequestWindow.UserResponse.Never) {
                             // User has rated or declined, so never ask them for the rest of this version
                             reviewed = true;
                         }
