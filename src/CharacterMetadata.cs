@@ -8,6 +8,9 @@ using System.Collections;
 /// 누꼬 캐릭터 메타데이터 기본 클래스.
 /// </summary>
 public class CharacterMetadata : ScriptableObject, IComparable<CharacterMetadata> {
+    public const string AnimationIdle = "Idle";
+    public const string AnimationWalk = "Walk";
+
     public string id;
     public int number;
 

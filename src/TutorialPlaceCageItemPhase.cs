@@ -48,7 +48,11 @@ public class TutorialPlaceCageItemPhase : MonoBehaviour, IState, ITutorialPhase
         
         TutorialHelper.fieldButton.cached.ChangeState("Unlocked");
         TutorialHelper.collectionButton.cached.ChangeState("Unlocked");
-        TutorialHelper.shopPurchasableItemsButton.cached.ChangeState("Unlocked");
+        // The shop's buttons are gone once the shop screen has closed, so both are looked up
+        // without error reporting.
+        var shopPurchasableItemsButton = TutorialHelper.shopPurchasableItemsButton.Cached(noErrorReporting: true);
+        if (shopPurchasableItemsButton)
+            shopPurchasableItemsButton.ChangeState("Unlocked");
         
         var shopRewardItemsButton = TutorialHelper.shopRewardButton.Cached(noErrorReporting: true);
         if (shopRewardItemsButton)

@@ -1,0 +1,24 @@
+using System.Collections;
+using UnityEngine;
+
+// Walks to the "targetPosition" parameter, then goes back to Idle.
+public class CharacterWalkState : MonoBehaviour, IState
+{
+	static Character character
+	{
+		get { return Character.finder.cached; }
+	}
+
+	public void OnEnter(Hashtable parameters)
+	{
+		character.walk.WalkTo((Vector3)parameters["targetPosition"], () =>
+		{
+			character.ai.stateManager.ChangeState("Idle");
+		});
+	}
+
+	public void OnExit()
+	{
+		if (character.walk.isWalking) character.walk.Abort();
+	}
+}

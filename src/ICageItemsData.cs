@@ -1,0 +1,5 @@
+public interface ICageItemsData
+{
+    CageItemType GetItemType(string type);
+    CageItemType GetBackground();
+}

@@ -1,0 +1,4 @@
+public interface ICountableItemsData
+{
+    CountableItem GetItem(string type);
+}

@@ -1,0 +1,7 @@
+using System;
+
+public interface IFunData
+{
+    DateTime? lastCleanTime { get; set; }
+    int funCount { get; set; }
+}

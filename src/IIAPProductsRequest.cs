@@ -1,0 +1,4 @@
+public interface IIAPProductsRequest {
+    bool isDone { get; }
+    IIAPProduct GetProduct(string productId);
+}

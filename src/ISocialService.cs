@@ -1,0 +1,5 @@
+using System;
+
+public interface ISocialService {
+    void PostText(string text, Action<bool> callback);
+}

@@ -1,0 +1,7 @@
+public interface IStoreProduct {
+    string id { get; }
+    string title { get; }
+    string description { get; }
+    string price { get; }
+    void Buy();
+}

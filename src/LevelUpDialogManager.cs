@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+
+// Shows level-up and evolution dialogs through the DialogManager and reports when the last one of
+// a chain has closed.
+public class LevelUpDialogManager : MonoBehaviour
+{
+    public static readonly ComponentFinderWithTag<LevelUpDialogManager> finder = new ComponentFinderWithTag<LevelUpDialogManager>("LevelUpDialogManager");
+
+    public event EventHandler<AllLevelUpDialogsClosedEventArgs> allDialogsClosed;
+
+    // Level-up dialogs shown or queued and not yet closed.
+    private int _pending;
+
+    public LevelUpDialog ShowDialog(CharacterMetadata character, LevelUpMessageType messageType)
+    {
+        _pending++;
+        return Setup(DialogManager.finder.cached.ShowDialog<LevelUpDialog>(), character, messageType);
+    }
+
+    public void QueueDialog(CharacterMetadata character, LevelUpMessageType messageType)
+    {
+        _pending++;
+        DialogManager.finder.cached.QueueDialog<LevelUpDialog>(null, dialog => Setup(dialog, character, messageType));
+    }
+
+    private LevelUpDialog Setup(LevelUpDialog dialog, CharacterMetadata character, LevelUpMessageType messageType)
+    {
+        dialog.Show(character, messageType);
+        dialog.dialog.closed += (sender, e) => {
+            _pending--;
+            if (_pending == 0 && allDialogsClosed != null)
+                allDialogsClosed(this, new AllLevelUpDialogsClosedEventArgs(dialog));
+        };
+        return dialog;
+    }
+}

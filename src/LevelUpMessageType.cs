@@ -1,0 +1,5 @@
+public enum LevelUpMessageType
+{
+    LevelUp,
+    Evolution
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+// Tells the player which login bonus was received.
+public class LoginBonusDialog : MonoBehaviour
+{
+    public UILabel message;
+
+    public Dialog dialog { get { return GetComponent<Dialog>(); } }
+}

@@ -1,0 +1,6 @@
+public enum OmikujiResultType {
+    VeryGood,
+    Good,
+    Bad,
+    Cat,
+}

@@ -1,0 +1,5 @@
+namespace RxTween {
+    public interface IReadableTweenable<T> : ITweenable<T> {
+        new T Value { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace RxTween {
+    public interface ITweenPlayMode {
+        IObservable<float> Apply(IObservable<float> updateSequence);
+    }
+}

@@ -1,0 +1,7 @@
+namespace RxTween {
+    public enum TweenState {
+        NotStarted,
+        Running,
+        Done,
+    }
+}

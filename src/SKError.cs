@@ -1,0 +1,8 @@
+public enum SKError {
+    Unknown,
+    ClientInvalid,
+    PaymentCancelled,
+    PaymentInvalid,
+    PaymentNotAllowed,
+    StoreProductNotAvailable,
+}

@@ -1,0 +1,6 @@
+public enum SKPaymentTransactionState {
+    Purchasing,
+    Purchased,
+    Failed,
+    Restored,
+}

@@ -1,0 +1,16 @@
+using System;
+
+/// <summary>
+/// Raised after a state change; from is null on the first change.
+/// </summary>
+public class StateChangedEventArgs : EventArgs
+{
+    public readonly string from;
+    public readonly string to;
+
+    public StateChangedEventArgs(string from, string to)
+    {
+        this.from = from;
+        this.to = to;
+    }
+}

@@ -1,0 +1,9 @@
+// Finders of the buttons that tutorial phases lock ("Locked") and unlock ("Unlocked").
+public static class TutorialHelper
+{
+    public static readonly ComponentFinderWithTag<StateManager> fieldButton = new ComponentFinderWithTag<StateManager>("FieldButton");
+    public static readonly ComponentFinderWithTag<StateManager> shopButton = new ComponentFinderWithTag<StateManager>("ShopButton");
+    public static readonly ComponentFinderWithTag<StateManager> collectionButton = new ComponentFinderWithTag<StateManager>("CollectionButton");
+    public static readonly ComponentFinderWithTag<StateManager> shopPurchasableItemsButton = new ComponentFinderWithTag<StateManager>("ShopPurchasableItemsButton");
+    public static readonly ComponentFinderWithTag<StateManager> shopRewardButton = new ComponentFinderWithTag<StateManager>("ShopRewardButton");
+}

@@ -1,0 +1,39 @@
+// Stand-in for Unity's UnityEngine.SocialPlatforms interfaces and local implementation (engine, not served by any registry).
+using System;
+
+namespace UnityEngine.SocialPlatforms {
+    public interface IUserProfile {
+        string userName { get; }
+        string id { get; }
+    }
+
+    public interface ILocalUser : IUserProfile {
+        void Authenticate(Action<bool> callback);
+        bool authenticated { get; }
+    }
+
+    public interface IAchievement {
+        string id { get; set; }
+        double percentCompleted { get; set; }
+        bool completed { get; }
+    }
+
+    // Signs in when the host lets it (Host.socialSignIn, true by default).
+    public class LocalUser : ILocalUser {
+        public string userName { get { return authenticated ? "Player" : ""; } }
+        public string id { get { return authenticated ? "1" : "0"; } }
+        public bool authenticated { get; internal set; }
+
+        public void Authenticate(Action<bool> callback) {
+            authenticated = Host.socialSignIn;
+            Debug.Log("Social: sign-in " + (authenticated ? "succeeded" : "failed"));
+            if (callback != null) callback(authenticated);
+        }
+    }
+
+    public class Achievement : IAchievement {
+        public string id { get; set; }
+        public double percentCompleted { get; set; }
+        public bool completed { get { return percentCompleted >= 100; } }
+    }
+}
