@@ -127,16 +127,15 @@ public class LoginBonusManager : MonoBehaviour
 			}
 		}
 
-		// The last-login time is stored only when some bonus was granted, so a day with no
-		// configured bonus still counts from the previous grant.
-		if (bonusReceived)
+		// The last-login time is stored on each new login day, so a later launch on the same day
+		// counts nothing again.
+		if (bonusReceived || daysElapsed >= 1 || loginBonusData.lastUpdatedAt == null)
 		{
 			loginBonusData.lastUpdatedAt = now;
 			SaveManager.finder.cached.Save();
-			return true;
 		}
 
-		return false;
+		return bonusReceived;
 	}
 
 	[System.Diagnostics.Contracts.Pure]

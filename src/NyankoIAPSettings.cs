@@ -36,7 +36,7 @@ public class NyankoIAPSettings : IAPSettings
     }
 
     /// <summary>
-    /// Grants what the product sells and saves at once, so a paid product is never lost.
+    /// Grants what the product sells; the store saves after it.
     /// </summary>
     public override void ApplyProduct(string productId)
     {
@@ -47,6 +47,5 @@ public class NyankoIAPSettings : IAPSettings
         }
         var data = DataFinder.Cached<ICountableItemsData>();
         (product.booster ? data.Booster() : data.Money()).Acquire(product.count);
-        SaveManager.finder.cached.Save();
     }
 }
