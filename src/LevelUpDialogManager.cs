@@ -31,6 +31,9 @@ public class LevelUpDialogManager : MonoBehaviour
             _pending--;
             if (_pending == 0 && allDialogsClosed != null)
                 allDialogsClosed(this, new AllLevelUpDialogsClosedEventArgs(dialog));
+            // A chain that ends on an evolution opens the new character's detail.
+            if (_pending == 0 && dialog.messageType == LevelUpMessageType.Evolution)
+                ScreenManager.finder.cached.GoTo("CharacterDetail").screen.GetComponent<CharacterDetailView>().Show(dialog.character);
         };
         return dialog;
     }
