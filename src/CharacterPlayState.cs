@@ -136,6 +136,8 @@ public class CharacterPlayState : MonoBehaviour, IState
 			_scheduler.CancelEvent(_endPlaying);
 			_endPlaying.action();
 		}
+		// The Entangled change and the hearts still queued would fire at the next entry.
+		_scheduler.CancelAllEvents();
 		_endPlaying = null;
 		
 		_target = null;

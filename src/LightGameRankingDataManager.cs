@@ -71,6 +71,7 @@ public class LightGameRankingDataManager : MonoBehaviour
     // the submitted one.
     if (score > localUser.score) localUser.score = score;
     hiScoreData.Add(new HiScoreInfo(localUser.name, localUser.score));
+    SaveLocalUserData();
   }
 
   /// <summary>

@@ -7,18 +7,17 @@ using System.Text;
 using System.Text.Json;
 
 // Usage: AdController [port] [config.json]; the port also comes from ADCONTROLLER_PORT (default 8080),
-// the config from ADCONTROLLER_CONFIG (default adcontroller.json beside the program).
+// the config from ADCONTROLLER_CONFIG, read on each request (default adcontroller.json beside the program).
 // The config maps "wadctrl.php"/"rapc.php" to { "<name>/<type>": body, ..., "default": body }.
 static class Program {
     static string configPath;
 
     static void Main(string[] args) {
         int port = int.Parse(args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("ADCONTROLLER_PORT") ?? "8080");
-        configPath = args.Length > 1 ? args[1] : Environment.GetEnvironmentVariable("ADCONTROLLER_CONFIG")
-            ?? Path.Combine(AppContext.BaseDirectory, "adcontroller.json");
+        configPath = args.Length > 1 ? args[1] : null;
         var listener = new TcpListener(IPAddress.Loopback, port);
         listener.Start();
-        Console.WriteLine("Ad controller listening on 127.0.0.1:" + port + " (config " + configPath + ")");
+        Console.WriteLine("Ad controller listening on 127.0.0.1:" + port);
         while (true) {
             using (var client = listener.AcceptTcpClient()) {
                 try {
@@ -63,7 +62,9 @@ static class Program {
 
     // The entry for "<name>/<type>", else "default"; null for files the config does not list.
     static string Answer(string file, string key) {
-        using (var doc = JsonDocument.Parse(File.ReadAllText(configPath))) {
+        string path = configPath ?? Environment.GetEnvironmentVariable("ADCONTROLLER_CONFIG")
+            ?? Path.Combine(AppContext.BaseDirectory, "adcontroller.json");
+        using (var doc = JsonDocument.Parse(File.ReadAllText(path))) {
             JsonElement entries, body;
             if (!doc.RootElement.TryGetProperty(file, out entries)) return null;
             if (entries.TryGetProperty(key, out body) || entries.TryGetProperty("default", out body)) return body.GetString();

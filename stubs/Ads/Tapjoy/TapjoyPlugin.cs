@@ -3,9 +3,7 @@ using System;
 using UnityEngine;
 
 public enum TapjoyViewType {
-    FULL_SCREEN_AD,
-    DAILY_REWARD_AD,
-    OFFER_WALL_AD
+    FULL_SCREEN_AD
 }
 
 // Holds no points unless a test grants them with GrantPointsForTest.
@@ -39,10 +37,15 @@ public static class TapjoyPlugin {
         Debug.Log("[Tapjoy] spent " + points + " points");
     }
 
-    // The viewer opens the offer wall and leaves it without earning points.
+    // The offer wall opens as a full-screen view and stays open until the host closes it.
     public static void ShowOffers() {
         Debug.Log("[Tapjoy] show offers");
-        if (viewOpened != null) viewOpened(TapjoyViewType.OFFER_WALL_AD);
-        if (viewClosed != null) viewClosed(TapjoyViewType.OFFER_WALL_AD);
+        if (viewOpened != null) viewOpened(TapjoyViewType.FULL_SCREEN_AD);
+    }
+
+    // For the host: the viewer leaves the offer wall.
+    public static void CloseOffers() {
+        Debug.Log("[Tapjoy] offers closed");
+        if (viewClosed != null) viewClosed(TapjoyViewType.FULL_SCREEN_AD);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Time, coroutines (Coroutine, YieldInstruction, WaitForSeconds, CustomYieldInstruction) and AsyncOperation.
+// Stand-in for UnityEngine's Time, coroutines (Coroutine, YieldInstruction, WaitForSeconds) and AsyncOperation.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,19 +30,10 @@ namespace UnityEngine {
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
-    }
-
     // Runs an IEnumerator on the frame loop: null waits a frame, WaitForSeconds waits game time,
     // a nested IEnumerator runs to its end first, a Coroutine waits for that coroutine to finish.
     public sealed class Coroutine : YieldInstruction {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator routine;
-        internal string method;
         internal bool done;
         readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
         object _wait;
@@ -51,7 +42,6 @@ namespace UnityEngine {
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) {
             this.owner = owner;
-            this.routine = routine;
             _stack.Push(routine);
         }
 

@@ -35,7 +35,6 @@ namespace UnityEngine {
             _activeSelf = value;
             Host.Refresh(this);
         }
-        public bool CompareTag(string t) { return tag == t; }
 
         internal Component Attach(Component c) {
             c._gameObject = this;
@@ -56,7 +55,6 @@ namespace UnityEngine {
 
         public Component GetComponent(Type type) { return _components.FirstOrDefault(type.IsInstanceOfType); }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component GetComponent(string type) { return _components.FirstOrDefault(c => c.GetType().Name == type); }
         public Component[] GetComponents(Type type) { return _components.Where(type.IsInstanceOfType).ToArray(); }
         public T[] GetComponents<T>() { return _components.OfType<T>().ToArray(); }
 
@@ -89,12 +87,6 @@ namespace UnityEngine {
             if (activeInHierarchy) foreach (var c in _components.ToArray()) any |= Host.Call(c, methodName, value);
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
         }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-            foreach (var g in Tree(false)) g.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-        }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-            for (var t = _transform; t != null; t = t._parent) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-        }
 
         public static GameObject Find(string name) {
             if (name.Contains("/")) {
@@ -106,7 +98,6 @@ namespace UnityEngine {
             return Host.sceneObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
         public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Host.sceneObjects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
     }
 
@@ -123,22 +114,17 @@ namespace UnityEngine {
 
         public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
         public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-        public Component GetComponent(string type) { return _gameObject.GetComponent(type); }
         public Component[] GetComponents(Type type) { return _gameObject.GetComponents(type); }
         public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
-        public Component GetComponentInChildren(Type type) { return _gameObject.GetComponentInChildren(type); }
         public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return _gameObject.GetComponentsInChildren(type, includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public Component GetComponentInParent(Type type) { return _gameObject.GetComponentInParent(type); }
         public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
 
         public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
         public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { _gameObject.BroadcastMessage(methodName, value, options); }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { _gameObject.SendMessageUpwards(methodName, value, options); }
     }
 
     // Behaviours get Unity's messages (Awake, OnEnable, Start, Update, ...) by name through Host.
@@ -155,7 +141,6 @@ namespace UnityEngine {
                 }
             }
         }
-        public bool isActiveAndEnabled { get { return _enabled && _gameObject.activeInHierarchy; } }
 
         internal void Activate() {
             if (_destroyed) return;
@@ -181,12 +166,6 @@ namespace UnityEngine {
             c.Step();
             return c;
         }
-        public Coroutine StartCoroutine(string methodName, object value = null) {
-            return StartCoroutine((IEnumerator)Host.Invoke(this, methodName, value));
-        }
-        public void StopCoroutine(IEnumerator routine) { Host.coroutines.RemoveAll(c => c.owner == this && c.routine == routine); }
-        public void StopCoroutine(Coroutine routine) { Host.coroutines.Remove(routine); }
-        public void StopCoroutine(string methodName) { Host.coroutines.RemoveAll(c => c.owner == this && c.method == methodName); }
         public void StopAllCoroutines() { Host.coroutines.RemoveAll(c => c.owner == this); }
     }
 }

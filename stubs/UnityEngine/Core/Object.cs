@@ -30,10 +30,8 @@ namespace UnityEngine {
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
             return Clone(original, t => { t.position = position; t.rotation = rotation; });
         }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
 
         public static void Destroy(Object obj, float t = 0f) { if (Alive(obj)) Host.pendingDestroys.Add(new KeyValuePair<Object, double>(obj, Time._time + t)); }
-        public static void DestroyImmediate(Object obj) { if (Alive(obj)) Host.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target) { }
 
         public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }

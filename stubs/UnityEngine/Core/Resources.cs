@@ -13,7 +13,6 @@ namespace UnityEngine {
         static string folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type type) {
             Object o;
             if (!registry.TryGetValue(path, out o) && (!cache.TryGetValue(path, out o) || !o)) {
@@ -42,7 +41,6 @@ namespace UnityEngine {
                     }
             return paths.Distinct().OrderBy(p => p, StringComparer.Ordinal).Select(p => Load(p, type)).Where(o => o != null).ToArray();
         }
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
 
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 

@@ -34,17 +34,12 @@ namespace UnityEngine {
             var v = Quaternion.Inverse(_localRotation) * (p - _localPosition);
             return new Vector3(v.x / _localScale.x, v.y / _localScale.y, v.z / _localScale.z);
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-
-        public void Translate(Vector3 d) { position += rotation * d; }
-        public void Rotate(Vector3 euler) { _localRotation = _localRotation * Quaternion.Euler(euler); }
 
         public Transform parent { get { return _parent; } set { SetParent(value, true); } }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
         public int childCount { get { return _children.Count; } }
         public Transform GetChild(int index) { return _children[index]; }
         public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
-        public bool IsChildOf(Transform p) { return this == p || _parent != null && _parent.IsChildOf(p); }
 
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays) {
@@ -71,6 +66,5 @@ namespace UnityEngine {
             }
             return t;
         }
-        public Transform FindChild(string path) { return Find(path); }
     }
 }

@@ -1,0 +1,54 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LitterboxTests : TestBase
+{
+    public LitterboxTests() { GameScene.StartAdController(); }
+
+    static int pp { get { return DataFinder.Cached<ICountableItemsData>().Money().count; } }
+    static int shown { get { return new[] { "Fun1", "Fun2", "Fun3" }.Count(n => GameScene.Find("Litterbox/" + n) != null); } }
+
+    static string Fun(double hoursAgo)
+    {
+        return ",\"fun\":{\"count\":0,\"last_clean_time\":" + DateTime.UtcNow.AddHours(-hoursAgo).ToBinary() + "}";
+    }
+
+    [Fact]
+    public void FunBuiltUpOverHoursIsCleanedForTwiceTheLitterboxNumber()
+    {
+        Scene.StartPastTutorial(Scene.loggedInToday + Fun(13));
+        Assert.NotNull(GameScene.Find("Litterbox/Fun2"));
+        Assert.Null(GameScene.Find("Litterbox/Fun3"));
+        int start = pp;
+        GameScene.Click("Litterbox");
+        Host.RunFrames(1);
+        Assert.Equal(start + 2, pp);
+        Assert.Equal(1, shown);
+        Assert.NotNull(GameScene.Find("Litterbox/Fun1"));
+        Assert.NotNull(GameScene.Find("Litterbox/Cleaning Particles(Clone)"));
+        Assert.Equal("+2 PP", GameScene.Find("PP Effect(Clone)").GetComponentInChildren<UILabel>().text);
+        var save = (IDictionary)MiniJSON.Json.Deserialize(File.ReadAllText(Path.Combine(dataPath, "game.json")));
+        Assert.Equal(1L, ((IDictionary)save["fun"])["count"]);
+        Assert.True((DateTime.UtcNow - DataFinder.Cached<IFunData>().lastCleanTime.Value).TotalSeconds < 60);
+    }
+
+    [Theory]
+    [InlineData(-1, 0)]
+    [InlineData(7, 1)]
+    [InlineData(100, 3)]
+    public void FunCountComesFromSixHourStepsSinceTheLastCleanUpToThree(double hoursAgo, int funs)
+    {
+        Scene.StartPastTutorial(Scene.loggedInToday + (hoursAgo < 0 ? "" : Fun(hoursAgo)));
+        Assert.Equal(funs, shown);
+        Assert.NotNull(DataFinder.Cached<IFunData>().lastCleanTime);
+        int start = pp;
+        GameScene.Click("Litterbox");
+        Host.RunFrames(1);
+        Assert.Equal(start + (funs > 0 ? 2 : 0), pp);
+        Assert.Equal(Math.Max(0, funs - 1), shown);
+    }
+}
