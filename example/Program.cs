@@ -10,7 +10,6 @@ static class Program {
         + "  (NAME: object name, Parent/Name, Name#index; X Y: screen pixels, 720x1280, origin bottom left)";
 
     static void Main(string[] args) {
-        GameScene.StartAdController();
         Start(args.Contains("--lightgame"));
         string line;
         while ((line = Console.ReadLine()) != null) {

@@ -3,7 +3,6 @@ using Xunit;
 
 public class BallPlayTests : TestBase
 {
-    public BallPlayTests() { GameScene.StartAdController(); }
 
     static string state { get { return Character.finder.cached.ai.stateManager.currentStateName; } }
     static ICountableItemsData items { get { return DataFinder.Cached<ICountableItemsData>(); } }

@@ -5,7 +5,6 @@ using Xunit;
 
 public class BootAndSaveTests : TestBase
 {
-    public BootAndSaveTests() { GameScene.StartAdController(); }
 
     long Saved(string section, string key)
     {

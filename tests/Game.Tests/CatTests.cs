@@ -4,7 +4,6 @@ using Xunit;
 
 public class CatTests : TestBase
 {
-    public CatTests() { GameScene.StartAdController(); }
 
     static string state { get { return Character.finder.cached.ai.stateManager.currentStateName; } }
     static int pp { get { return DataFinder.Cached<ICountableItemsData>().Money().count; } }

@@ -35,24 +35,16 @@ public class CharacterCollectionTests : TestBase
         Assert.NotNull(GameScene.Find("NextButton"));
     }
 
-    // An unlocked character's detail shares its picture and message on Twitter and Facebook and sends it with LINE, telling the player the outcome.
-    [Theory]
-    [InlineData(true, "Posted to Twitter.", "Posted to Facebook.")]
-    [InlineData(false, "Could not post to Twitter.", "Could not post to Facebook.")]
-    public void ShareUnlockedCharacter(bool succeed, string twitter, string facebook)
+    // An unlocked character's detail shows its name, description and share buttons (posting: SocialPostTests).
+    [Fact]
+    public void UnlockedCharacterDetail()
     {
         Scene.StartPastTutorial(Scene.loggedInToday + ",\"character\":{\"unlocked\":[\"Afro\"]}");
-        AndroidTwitterManager.postsSucceed = SPFacebook.postsSucceed = succeed;
         Click("CollectionButton/Unlocked");
         Click("Collection Item(Clone)#1");
         Assert.Equal("Afro Cat", Text("CharacterDetail(Clone)/Name"));
         Assert.Equal("Played with so much red wool that its fur went curly.", Text("Description"));
-        foreach (var (button, said) in new[] { ("TwitterButton", "[Twitter] post with image: Look at my cat!"), ("FacebookButton", "[Facebook] post image: Look at my cat!") }) {
-            var log = Scene.Log(() => { GameScene.Press(button, true); GameScene.Press(button, false); Host.RunFrames(1); });
-            Assert.Contains(said, log);
-            Assert.Contains(button == "TwitterButton" ? twitter : facebook, log);
-        }
-        Assert.Contains("Sent with LINE.", Scene.Log(() => { GameScene.Press("LineButton", true); GameScene.Press("LineButton", false); }));
-        Assert.StartsWith("http://line.me/R/msg/text/?Look", Host.openedURL);
+        foreach (var button in new[] { "TwitterButton", "FacebookButton", "LineButton" })
+            Assert.Equal("Look at my cat!", GameScene.Find(button).GetComponent<SNSButton>().message);
     }
 }

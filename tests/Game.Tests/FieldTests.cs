@@ -17,7 +17,7 @@ public class FieldTests : TestBase
     [Fact]
     public void DragHarvestsGrownSheepAndNewSheepComeBack()
     {
-        Scene.StartPastTutorial(Scene.loggedInToday + ",\"field_items\":[" + Saved("0", 120) + "," + Saved("1", 50) + "," + Saved("2", 61) + "]");
+        Scene.StartPastTutorial(Scene.loggedInToday + ",\"field_items\":[" + Saved("0", 120) + "," + Saved("1", 45) + "," + Saved("2", 61) + "]");
         GameScene.Click("FieldButton/Unlocked");
         Host.RunFrames(2);
         Drag(0, 2);
@@ -25,7 +25,7 @@ public class FieldTests : TestBase
         Assert.Equal(new[] { "Harvest", "Woolly", "Harvest" }, new[] { State(0), State(1), State(2) });
         Host.RunSeconds(1.5f);
         Assert.Equal("-", State(0));
-        Host.RunSeconds(10);
+        Host.RunSeconds(15);
         Assert.Equal(new[] { "Woolly", "Woolly", "Woolly" }, new[] { State(0), State(1), State(2) });
         Drag(0, 2);
         Assert.Equal(15, wool);

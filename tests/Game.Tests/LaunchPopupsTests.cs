@@ -8,7 +8,6 @@ using Xunit;
 
 public class LaunchPopupsTests : TestBase
 {
-    public LaunchPopupsTests() { GameScene.StartAdController(); }
 
     public override void Dispose()
     {

@@ -7,7 +7,6 @@ using Xunit;
 
 public class LitterboxTests : TestBase
 {
-    public LitterboxTests() { GameScene.StartAdController(); }
 
     static int pp { get { return DataFinder.Cached<ICountableItemsData>().Money().count; } }
     static int shown { get { return new[] { "Fun1", "Fun2", "Fun3" }.Count(n => GameScene.Find("Litterbox/" + n) != null); } }

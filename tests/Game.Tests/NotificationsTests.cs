@@ -7,7 +7,6 @@ using Xunit;
 
 public class NotificationsTests : TestBase
 {
-    public NotificationsTests() { GameScene.StartAdController(); }
 
     static string[] Scheduled(string log)
     {

@@ -24,7 +24,6 @@ public class ReviewRequestTests : TestBase
 
     static void Launch()
     {
-        GameScene.StartAdController();
         Scene.StartPastTutorial(",\"level\":{\"level\":5},\"login_bonus\":{\"last_updated_at\":" + DateTime.UtcNow.ToBinary() + "}");
         Host.RunFrames(5);
     }

@@ -26,7 +26,6 @@ public static class Scene
     // Points the running ad controller at a config file (null: its default); it reads the setting on each request.
     public static void AdControllerConfig(string path)
     {
-        GameScene.StartAdController();
         Environment.SetEnvironmentVariable("ADCONTROLLER_CONFIG", path);
     }
 

@@ -4,7 +4,6 @@ using Xunit;
 
 public class ScreensTests : TestBase
 {
-    public ScreensTests() { GameScene.StartAdController(); }
 
     static string screen { get { return GameScene.screenManager.stateManager.currentStateName; } }
     static string bgm { get { var a = GameScene.managers.GetComponentsInChildren<AudioSource>().FirstOrDefault(s => s.isPlaying); return a ? a.name : "off"; } }

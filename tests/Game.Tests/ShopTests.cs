@@ -7,7 +7,6 @@ using Xunit;
 
 public class ShopTests : TestBase
 {
-    public ShopTests() { GameScene.StartAdController(); }
 
     // Starts past the tutorial (login bonus taken) with a store lacking the given product, and opens the purchasable items screen.
     static void OpenPurchasableItems(string missing = null)

@@ -3,7 +3,6 @@ using Xunit;
 
 public class SocialPostTests : TestBase
 {
-    public SocialPostTests() { GameScene.StartAdController(); }
 
     // Each share button posts the cat's message (with its picture where the service takes one) and tells the outcome.
     [Theory]

@@ -4,7 +4,6 @@ using Xunit;
 
 public class TapjoyTests : TestBase
 {
-    public TapjoyTests() { GameScene.StartAdController(); }
 
     static CountableItem money { get { return DataFinder.Cached<ICountableItemsData>().Money(); } }
 

@@ -4,7 +4,6 @@ using Xunit;
 
 public class TutorialTests : TestBase
 {
-    public TutorialTests() { GameScene.StartAdController(); }
 
     static int progress { get { return DataFinder.Cached<ITutorialData>().progress; } }
     static string screen { get { return GameScene.screenManager.stateManager.currentStateName; } }
