@@ -10,7 +10,7 @@ public class CageBackgroundsView : MonoBehaviour
 	public CageBackgroundsViewItem itemPrefab;
 	public Transform itemsRoot;
 
-	private CageBackgroundsViewItem[] _items = new CageBackgroundsViewItem[0];
+	private CageBackgroundsViewItem[] _items;
 
 	private ICountableItemsData countableItemsData
 	{

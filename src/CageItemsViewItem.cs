@@ -57,15 +57,10 @@ public class CageItemsViewItem : MonoBehaviour
 		thumbnailSprite.color = state == State.Locked ? Color.grey : Color.white;
 	}
 
-	protected virtual void OnSelected(EventArgs e)
-	{
-		if (selected != null) selected(this, e);
-	}
-
 	// NGUI sends OnClick here; the frame sprite on this object holds the collider.
 	void OnClick()
 	{
-		OnSelected(EventArgs.Empty);
+		if (selected != null) selected(this, EventArgs.Empty);
 	}
 
 	void ChangeColor(string color)

@@ -8,8 +8,6 @@ public class Dialog : MonoBehaviour
 {
     public event EventHandler closed;
 
-    public Hashtable parameters;
-
     private bool _closing;
     private bool _finished;
 

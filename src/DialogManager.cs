@@ -30,7 +30,6 @@ public class DialogManager : MonoBehaviour
         component.transform.localScale = Vector3.one;
 
         var dialog = component.GetComponent<Dialog>();
-        dialog.parameters = parameters;
         dialog.closed += OnDialogClosed;
         _dialogs.Add(dialog);
         return component;

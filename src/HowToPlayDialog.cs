@@ -3,5 +3,4 @@ using UnityEngine;
 // The help shown from the home screen; its pages are in the prefab.
 public class HowToPlayDialog : MonoBehaviour
 {
-    public Dialog dialog { get { return GetComponent<Dialog>(); } }
 }

@@ -4,6 +4,4 @@ using UnityEngine;
 public class LoginBonusDialog : MonoBehaviour
 {
     public UILabel message;
-
-    public Dialog dialog { get { return GetComponent<Dialog>(); } }
 }

@@ -5,8 +5,6 @@ public class MessageDialog : MonoBehaviour
 {
     public UILabel label;
 
-    public Dialog dialog { get { return GetComponent<Dialog>(); } }
-
     public string text
     {
         get { return label.text; }

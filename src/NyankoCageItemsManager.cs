@@ -13,7 +13,7 @@ public class NyankoCageItemsManager : MonoBehaviour
 		get { return DataFinder.Cached<ICageItemsData>(); }
 	}
 
-	public void Refresh()
+	void Refresh()
 	{
 		ball.spriteName = cageItemsData.Ball().current;
 		tower.spriteName = cageItemsData.Tower().current;

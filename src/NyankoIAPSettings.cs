@@ -31,8 +31,7 @@ public class NyankoIAPSettings : IAPSettings
 
     public override string GetSpriteName(string productId)
     {
-        var product = products.FirstOrDefault(p => p.id == productId);
-        return product != null ? product.spriteName : base.GetSpriteName(productId);
+        return products.First(p => p.id == productId).spriteName;
     }
 
     /// <summary>
@@ -40,11 +39,7 @@ public class NyankoIAPSettings : IAPSettings
     /// </summary>
     public override void ApplyProduct(string productId)
     {
-        var product = products.FirstOrDefault(p => p.id == productId);
-        if (product == null) {
-            base.ApplyProduct(productId);
-            return;
-        }
+        var product = products.First(p => p.id == productId);
         var data = DataFinder.Cached<ICountableItemsData>();
         (product.booster ? data.Booster() : data.Money()).Acquire(product.count);
     }

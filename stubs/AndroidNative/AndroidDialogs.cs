@@ -2,7 +2,7 @@
 using System;
 using UnityEngine;
 
-public enum AndroidDialogResult { YES, NO, RATED, REMIND, DECLINED, CLOSED }
+public enum AndroidDialogResult { RATED, REMIND, DECLINED }
 
 public class AndroidMessage {
     public readonly string title;

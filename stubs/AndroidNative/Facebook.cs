@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 
 namespace Facebook {
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { POST }
 }
 
 public class FB_APIResult {

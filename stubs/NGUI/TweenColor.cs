@@ -15,15 +15,12 @@ public class TweenColor : MonoBehaviour {
     float mAmountPerDelta = 1f;
     float mDelayLeft = -1f;
 
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
     public Color value {
         get { var w = GetComponent<UIWidget>(); return w != null ? w.color : Color.clear; }
         set { var w = GetComponent<UIWidget>(); if (w != null) w.color = value; }
     }
 
     public void PlayForward() { Play(true); }
-    public void PlayReverse() { Play(false); }
 
     public void Play(bool forward) {
         mAmountPerDelta = forward ? 1f : -1f;

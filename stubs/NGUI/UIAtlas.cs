@@ -6,7 +6,7 @@ using UnityEngine;
 [Serializable]
 public class UISpriteData {
     public string name = "Sprite";
-    public int x, y, width, height;
+    public int width, height;
 }
 
 // The host registers the sprite names (and sizes) an atlas holds; a replacement atlas answers for it.

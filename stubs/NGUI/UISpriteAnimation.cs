@@ -16,12 +16,6 @@ public class UISpriteAnimation : MonoBehaviour {
     bool mActive = true;
     List<string> mSpriteNames = new List<string>();
 
-    public int frames { get { return mSpriteNames.Count; } }
-    public int framesPerSecond { get { return mFPS; } set { mFPS = value; } }
-    public string namePrefix { get { return mPrefix; } set { if (mPrefix != value) { mPrefix = value; RebuildSpriteList(); } } }
-    public bool loop { get { return mLoop; } set { mLoop = value; } }
-    public bool isPlaying { get { return mActive; } }
-
     void Start() {
         RebuildSpriteList();
     }
@@ -46,18 +40,6 @@ public class UISpriteAnimation : MonoBehaviour {
         foreach (var name in mSprite.atlas.GetListOfSprites())
             if (string.IsNullOrEmpty(mPrefix) || name.StartsWith(mPrefix)) mSpriteNames.Add(name);
         mSpriteNames.Sort((a, b) => a.Length != b.Length ? a.Length - b.Length : string.CompareOrdinal(a, b));
-    }
-
-    public void Play() { mActive = true; }
-    public void Pause() { mActive = false; }
-
-    // Rebuilds the frame list from the sprite's current atlas and shows the first frame.
-    public void Reset() {
-        RebuildSpriteList();
-        mActive = true;
-        mIndex = 0;
-        mDelta = 0f;
-        if (mSpriteNames.Count > 0) ShowFrame();
     }
 
     void ShowFrame() {

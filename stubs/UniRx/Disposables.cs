@@ -36,8 +36,6 @@ namespace UniRx {
     public class CompositeDisposable : IDisposable {
         List<IDisposable> items = new List<IDisposable>();
 
-        public bool IsDisposed { get { return items == null; } }
-
         public void Add(IDisposable item) {
             if (items == null) item.Dispose();
             else items.Add(item);

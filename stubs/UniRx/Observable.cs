@@ -7,9 +7,7 @@ using UnityEngine;
 
 namespace UniRx {
     public enum FrameCountType {
-        Update,
-        FixedUpdate,
-        EndOfFrame
+        Update
     }
 
     public static partial class Observable {

@@ -49,7 +49,6 @@ namespace UniRx {
     }
 
     public interface IReadOnlyReactiveProperty<T> : IObservable<T> {
-        T Value { get; }
     }
 
     // Sends its current value to each new subscriber, then every change.
@@ -57,9 +56,6 @@ namespace UniRx {
         T value;
         Subject<T> publisher = new Subject<T>();
         bool isDisposed;
-
-        public ReactiveProperty() {
-        }
 
         public ReactiveProperty(T initialValue) {
             value = initialValue;

@@ -54,10 +54,6 @@ namespace UnityEngine {
             return (T)Invoke(methodName, args);
         }
 
-        public void Call(string methodName, params object[] args) {
-            Invoke(methodName, args);
-        }
-
         public T Get<T>(string fieldName) {
             object value;
             if (!fields.TryGetValue(fieldName, out value)) throw new AndroidJavaException("java.lang.NoSuchFieldError: " + className + "." + fieldName);

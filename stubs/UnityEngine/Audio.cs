@@ -2,19 +2,17 @@
 namespace UnityEngine {
     public class AudioClip : Object {
         public int samples { get; private set; }
-        public int channels { get; private set; }
         public int frequency { get; private set; }
         public float length { get { return frequency == 0 ? 0f : (float)samples / frequency; } }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) {
-            return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+            return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
         }
     }
 
     public class AudioSource : Behaviour {
         public AudioClip clip;
-        public float volume = 1f;
-        public bool mute, loop;
+        public bool loop;
         public bool playOnAwake = true;
         bool _playing;
         float _startTime;

@@ -53,14 +53,6 @@ namespace UnityEngine {
         public static void Resume() { Send("OnApplicationPause", b => true, false); }
         public static void Quit() { Send("OnApplicationQuit", b => true); }
 
-        static GameObject Find(string objectName) {
-            var g = GameObject.Find(objectName);
-            if (g == null) throw new ArgumentException("No active GameObject named " + objectName);
-            return g;
-        }
-        public static void Click(string objectName) { Find(objectName).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); }
-        public static void Press(string objectName, bool pressed) { Find(objectName).SendMessage("OnPress", pressed, SendMessageOptions.DontRequireReceiver); }
-
         public static GameObject NewPrefab(string resourcesPath) {
             var g = new GameObject(resourcesPath.Substring(resourcesPath.LastIndexOf('/') + 1));
             g._asset = true;

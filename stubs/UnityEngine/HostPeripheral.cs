@@ -17,7 +17,6 @@ namespace UnityEngine {
         }
 
         public static int screenWidth = 720, screenHeight = 1280;
-        public static float screenDpi = 320f;
         public static SystemLanguage systemLanguage = SystemLanguage.English;
 
         public static Action<string> loadLevelAdditive;
@@ -42,7 +41,6 @@ namespace UnityEngine {
             mouseChangedFrame = -1;
             screenWidth = 720;
             screenHeight = 1280;
-            screenDpi = 320f;
             systemLanguage = SystemLanguage.English;
             loadLevelAdditive = null;
             openedURL = null;

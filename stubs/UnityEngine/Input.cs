@@ -10,15 +10,10 @@ namespace UnityEngine {
         public static bool GetMouseButtonDown(int button) {
             return GetMouseButton(button) && Time.frameCount == Host.mouseChangedFrame;
         }
-
-        public static bool GetMouseButtonUp(int button) {
-            return button == 0 && !Host.mouseDown && Time.frameCount == Host.mouseChangedFrame;
-        }
     }
 
     public static class Screen {
         public static int width { get { return Host.screenWidth; } }
         public static int height { get { return Host.screenHeight; } }
-        public static float dpi { get { return Host.screenDpi; } }
     }
 }

@@ -12,35 +12,19 @@ namespace UnityEngine {
         }
 
         public Vector3 direction { get { return _direction; } set { _direction = value.normalized; } }
-
-        public Vector3 GetPoint(float distance) {
-            return origin + _direction * distance;
-        }
     }
 
     public struct RaycastHit {
         public Collider collider;
-        public Vector3 point;
         public float distance;
-
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public struct LayerMask {
         // The project's layers: Unity's built-in ones and the project's user layers.
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "NGUI" };
 
-        public int value;
-
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-        public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
-
         public static int NameToLayer(string layerName) {
             return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName);
-        }
-
-        public static string LayerToName(int layer) {
-            return layer >= 0 && layer < names.Length ? names[layer] : "";
         }
     }
 
@@ -80,7 +64,7 @@ namespace UnityEngine {
                 foreach (var collider in go.GetComponents<Collider>()) {
                     float distance;
                     if (collider.enabled && Intersect(collider.bounds, ray, out distance) && distance <= maxDistance && distance < hitInfo.distance)
-                        hitInfo = new RaycastHit { collider = collider, distance = distance, point = ray.GetPoint(distance) };
+                        hitInfo = new RaycastHit { collider = collider, distance = distance };
                 }
             }
             return hitInfo.collider != null;
@@ -112,18 +96,6 @@ namespace UnityEngine {
         public float farClipPlane = 1000f;
 
         public float aspect { get { return (float)Screen.width / Screen.height; } }
-
-        // The first enabled camera on an active object tagged MainCamera.
-        public static Camera main {
-            get {
-                foreach (var go in Host.sceneObjects) {
-                    if (!go.activeInHierarchy || go.tag != "MainCamera") continue;
-                    var camera = go.GetComponent<Camera>();
-                    if (camera != null && camera.enabled) return camera;
-                }
-                return null;
-            }
-        }
 
         // Half the view's extent at the given depth, in camera space.
         Vector2 HalfSize(float depth) {

@@ -70,17 +70,6 @@ namespace UnityEngine {
             prefs.strings.Remove(key);
         }
 
-        public static void DeleteKey(string key) {
-            Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll() {
-            data = new Data();
-            loadedFrom = file;
-            Save();
-        }
-
         public static void Save() {
             File.WriteAllText(file, JsonSerializer.Serialize(prefs));
         }

@@ -33,12 +33,5 @@ namespace UnityEngine {
             this.shader = shader;
             name = shader.name;
         }
-
-        public Material(Material source) {
-            shader = source.shader;
-            color = source.color;
-            mainTexture = source.mainTexture;
-            name = source.name;
-        }
     }
 }

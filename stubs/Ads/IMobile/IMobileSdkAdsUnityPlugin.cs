@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public static class IMobileSdkAdsUnityPlugin {
-    public enum AdType { BANNER, BIG_BANNER, MEDIUM_RECTANGLE }
-    public enum AdAlignPosition { LEFT, CENTER, RIGHT }
-    public enum AdValignPosition { TOP, MIDDLE, BOTTOM }
+    public enum AdType { BANNER }
+    public enum AdAlignPosition { CENTER }
+    public enum AdValignPosition { BOTTOM }
 
     static readonly List<string> observers = new List<string>();
     static readonly HashSet<string> fullScreenSpots = new HashSet<string>();

@@ -10,7 +10,6 @@ namespace UnityEngine.Advertisements {
 
     public class ShowOptions {
         public Action<ShowResult> resultCallback;
-        public string gamerSid;
     }
 
     // An ad is ready once initialized while the host says one is available (Host.adReady). A shown
@@ -26,8 +25,6 @@ namespace UnityEngine.Advertisements {
         public static bool IsReady(string zoneId = null) {
             return isInitialized && Host.adReady;
         }
-
-        public static bool isReady { get { return IsReady(); } }
 
         public static bool isShowing { get; internal set; }
 

@@ -12,8 +12,6 @@ namespace UnityEngine {
 
         public static float time { get { return (float)_time; } }
         public static float deltaTime { get { return _delta; } }
-        public static float unscaledTime { get { return (float)_unscaled; } }
-        public static float unscaledDeltaTime { get { return _frame == 0 ? 0 : step; } }
         public static float realtimeSinceStartup { get { return (float)_unscaled; } }
         public static int frameCount { get { return _frame; } }
         public static float timeScale { get { return _scale; } set { _scale = value; } }
@@ -22,7 +20,6 @@ namespace UnityEngine {
     public class YieldInstruction { }
 
     public class AsyncOperation : YieldInstruction {
-        public bool isDone { get { return true; } }
     }
 
     public sealed class WaitForSeconds : YieldInstruction {

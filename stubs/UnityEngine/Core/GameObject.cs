@@ -14,7 +14,6 @@ namespace UnityEngine {
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) {
             this.name = name;
             _transform = (Transform)Attach(new Transform());
@@ -22,13 +21,11 @@ namespace UnityEngine {
         }
 
         public Transform transform { get { return _transform; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return _activeSelf; } }
         public bool activeInHierarchy { get { return _activeSelf && (_transform._parent == null || _transform._parent.gameObject.activeInHierarchy); } }
         internal bool inScene { get { return !_destroyed && !_transform.root.gameObject._asset; } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
 
         public void SetActive(bool value) {
             if (_activeSelf == value) return;
@@ -80,7 +77,6 @@ namespace UnityEngine {
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) {
             bool any = false;
@@ -106,15 +102,10 @@ namespace UnityEngine {
         public GameObject gameObject { get { return _gameObject; } }
         public Transform transform { get { return _gameObject.transform; } }
         public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
-        public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
-        public AudioSource audio { get { return _gameObject.audio; } }
         public Collider collider { get { return _gameObject.collider; } }
-        public Camera camera { get { return _gameObject.camera; } }
-        public bool CompareTag(string t) { return _gameObject.tag == t; }
 
         public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
         public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-        public Component[] GetComponents(Type type) { return _gameObject.GetComponents(type); }
         public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return _gameObject.GetComponentsInChildren(type, includeInactive); }
@@ -122,9 +113,6 @@ namespace UnityEngine {
         public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
 
         public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
     }
 
     // Behaviours get Unity's messages (Awake, OnEnable, Start, Update, ...) by name through Host.

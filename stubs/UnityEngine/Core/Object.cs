@@ -13,7 +13,6 @@ namespace UnityEngine {
         internal bool _destroyed;
 
         public virtual string name { get { return _name; } set { _name = value; } }
-        public int GetInstanceID() { return _id; }
 
         static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o._destroyed; }
         public static implicit operator bool(Object o) { return Alive(o); }
@@ -26,10 +25,7 @@ namespace UnityEngine {
         public override int GetHashCode() { return _id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        public static Object Instantiate(Object original) { return Clone(original, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-            return Clone(original, t => { t.position = position; t.rotation = rotation; });
-        }
+        public static Object Instantiate(Object original) { return Clone(original); }
 
         public static void Destroy(Object obj, float t = 0f) { if (Alive(obj)) Host.pendingDestroys.Add(new KeyValuePair<Object, double>(obj, Time._time + t)); }
         public static void DontDestroyOnLoad(Object target) { }
@@ -42,7 +38,7 @@ namespace UnityEngine {
 
         // Unity's Instantiate: a GameObject or Component clones the whole GameObject hierarchy, serialized fields are
         // copied, and references into the original hierarchy point to the matching clone objects.
-        static Object Clone(Object original, Action<Transform> place) {
+        static Object Clone(Object original) {
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var go = original as GameObject ?? (original as Component)?.gameObject;
             if (go == null) {
@@ -59,7 +55,6 @@ namespace UnityEngine {
             Transform s = go.transform, d = root.transform;
             d._localPosition = s.position; d._localRotation = s.rotation; d._localScale = s.localScale;
             foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
-            if (place != null) place(d);
             Host.Refresh(root);
             return map[original];
         }

@@ -22,7 +22,6 @@ namespace UnityEngine {
             get { return _parent == null ? _localRotation : _parent.rotation * _localRotation; }
             set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale); } }
 
         public Vector3 TransformPoint(Vector3 p) {
@@ -37,11 +36,8 @@ namespace UnityEngine {
 
         public Transform parent { get { return _parent; } set { SetParent(value, true); } }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
-        public int childCount { get { return _children.Count; } }
-        public Transform GetChild(int index) { return _children[index]; }
         public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
 
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays) {
             if (p == _parent) return;
             Vector3 pos = position, scale = lossyScale;

@@ -2,26 +2,18 @@
 using System;
 
 namespace UnityEngine.SocialPlatforms {
-    public interface IUserProfile {
-        string userName { get; }
-        string id { get; }
-    }
-
-    public interface ILocalUser : IUserProfile {
+    public interface ILocalUser {
         void Authenticate(Action<bool> callback);
         bool authenticated { get; }
     }
 
     public interface IAchievement {
         string id { get; set; }
-        double percentCompleted { get; set; }
         bool completed { get; }
     }
 
     // Signs in when the host lets it (Host.socialSignIn, true by default).
     public class LocalUser : ILocalUser {
-        public string userName { get { return authenticated ? "Player" : ""; } }
-        public string id { get { return authenticated ? "1" : "0"; } }
         public bool authenticated { get; internal set; }
 
         public void Authenticate(Action<bool> callback) {
