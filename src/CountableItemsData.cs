@@ -6,13 +6,13 @@ using UnityEngine;
 /// </summary>
 public class CountableItemsData : MonoBehaviour, ICountableItemsData
 {
-    public CountableItem GetItem(string type)
-    {
-        return new CountableItem(items, type);
-    }
+	public CountableItem GetItem(string type)
+	{
+		return new CountableItem(items, type);
+	}
 
-    IDictionary items
-    {
-        get { return (IDictionary)SaveManager.finder.cached.storage.game.SetDefault("countable_items", () => new Hashtable()); }
-    }
+	IDictionary items
+	{
+		get { return (IDictionary)SaveManager.finder.cached.storage.game.SetDefault("countable_items", () => new Hashtable()); }
+	}
 }

@@ -3,8 +3,8 @@
 /// </summary>
 public class NyankoAppAssetPathsSettings : AssetPathsSettings
 {
-    public override string root
-    {
-        get { return "Nyanko App"; }
-    }
+	public override string root
+	{
+		get { return "Nyanko App"; }
+	}
 }

@@ -7,14 +7,14 @@ using UnityEngine;
 /// </summary>
 public class TutorialData : MonoBehaviour, ITutorialData
 {
-    public int progress
-    {
-        get { return Convert.ToInt32(data.Fetch("progress", () => 0)); }
-        set { data["progress"] = value; }
-    }
+	public int progress
+	{
+		get { return Convert.ToInt32(data.Fetch("progress", () => 0)); }
+		set { data["progress"] = value; }
+	}
 
-    IDictionary data
-    {
-        get { return (IDictionary)SaveManager.finder.cached.storage.game.SetDefault("tutorial", () => new Hashtable()); }
-    }
+	IDictionary data
+	{
+		get { return (IDictionary)SaveManager.finder.cached.storage.game.SetDefault("tutorial", () => new Hashtable()); }
+	}
 }

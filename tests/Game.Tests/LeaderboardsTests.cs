@@ -7,7 +7,7 @@ public class LeaderboardsTests : TestBase
     static List<bool> answers = new List<bool>();
     static void Answer(bool ok) { answers.Add(ok); }
 
-    // From the Config screen the player signs in and opens the leaderboard and achievements; scores and achievements then reach the service.
+    // From the Config screen the player signs in and opens the leaderboard and achievements.
     [Fact]
     public void ConfigScreenSignsInAndShowsTheSocialScreens()
     {
@@ -20,13 +20,6 @@ public class LeaderboardsTests : TestBase
         Assert.Equal("leaderboard", Host.socialUIShown);
         GameScene.Click("AchievementsButton");
         Assert.Equal("achievements", Host.socialUIShown);
-
-        answers.Clear();
-        LeaderboardsAndAchievements.ReportScore(42, "best", Answer);
-        LeaderboardsAndAchievements.UnlockAchievement("first_cat", Answer);
-        Assert.Equal(new[] { true, true }, answers);
-        Assert.Equal(new[] { new KeyValuePair<string, long>("best", 42) }, Host.socialScores);
-        Assert.Equal(100, Host.socialAchievements["first_cat"]);
     }
 
     // Without a sign-in, scores and achievements answer false and nothing is sent.

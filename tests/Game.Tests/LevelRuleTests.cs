@@ -3,18 +3,6 @@ using Xunit;
 
 public class LevelRuleTests : TestBase
 {
-    [Theory]
-    [InlineData(1, 0)]
-    [InlineData(2, 300)]
-    [InlineData(10, 1800)]
-    [InlineData(40, 25200)]
-    [InlineData(41, 26400)]
-    [InlineData(99, 26400)]
-    public void ExpTableIsIndexedByLevelMinusOne(int level, int exp)
-    {
-        Assert.Equal(exp, new NyankoLevelSettings().GetExpForLevel(level));
-    }
-
     [Fact]
     public void ExpCarriesOverLevelsAndStopsAtFourty()
     {

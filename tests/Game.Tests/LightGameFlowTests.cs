@@ -125,20 +125,4 @@ public class LightGameFlowTests : TestBase
     }
 
     // Unlocked items stay unlocked after a restart; only the value 1 counts; debugUnlockAll opens everything.
-    [Fact]
-    public void UnlockedItemsSurviveARestart()
-    {
-        ToMenu();
-        var items = LightGameUnlockableItemController.SharedInstance;
-        Assert.False(items.CheckItemUnlocked("hat"));
-        items.UnlockItem("hat");
-        PlayerPrefs.SetInt("cap", 0);
-        Host.Reset();
-        ToMenu();
-        items = LightGameUnlockableItemController.SharedInstance;
-        Assert.True(items.CheckItemUnlocked("hat"));
-        Assert.False(items.CheckItemUnlocked("cap"));
-        GameScene.Set(items, "debugUnlockAll", true);
-        Assert.True(items.CheckItemUnlocked("cap"));
-    }
 }

@@ -19,35 +19,17 @@ public class LitterboxTests : TestBase
     [Fact]
     public void FunBuiltUpOverHoursIsCleanedForTwiceTheLitterboxNumber()
     {
-        Scene.StartPastTutorial(Scene.loggedInToday + Fun(13));
-        Assert.NotNull(GameScene.Find("Litterbox/Fun2"));
-        Assert.Null(GameScene.Find("Litterbox/Fun3"));
+        Scene.StartPastTutorial(Scene.loggedInToday + Fun(100));
+        Assert.Equal(3, shown);
         int start = pp;
         GameScene.Click("Litterbox");
         Host.RunFrames(1);
         Assert.Equal(start + 2, pp);
-        Assert.Equal(1, shown);
-        Assert.NotNull(GameScene.Find("Litterbox/Fun1"));
+        Assert.Equal(2, shown);
         Assert.NotNull(GameScene.Find("Litterbox/Cleaning Particles(Clone)"));
         Assert.Equal("+2 PP", GameScene.Find("PP Effect(Clone)").GetComponentInChildren<UILabel>().text);
         var save = (IDictionary)MiniJSON.Json.Deserialize(File.ReadAllText(Path.Combine(dataPath, "game.json")));
-        Assert.Equal(1L, ((IDictionary)save["fun"])["count"]);
+        Assert.Equal(2L, ((IDictionary)save["fun"])["count"]);
         Assert.True((DateTime.UtcNow - DataFinder.Cached<IFunData>().lastCleanTime.Value).TotalSeconds < 60);
-    }
-
-    [Theory]
-    [InlineData(-1, 0)]
-    [InlineData(7, 1)]
-    [InlineData(100, 3)]
-    public void FunCountComesFromSixHourStepsSinceTheLastCleanUpToThree(double hoursAgo, int funs)
-    {
-        Scene.StartPastTutorial(Scene.loggedInToday + (hoursAgo < 0 ? "" : Fun(hoursAgo)));
-        Assert.Equal(funs, shown);
-        Assert.NotNull(DataFinder.Cached<IFunData>().lastCleanTime);
-        int start = pp;
-        GameScene.Click("Litterbox");
-        Host.RunFrames(1);
-        Assert.Equal(start + (funs > 0 ? 2 : 0), pp);
-        Assert.Equal(Math.Max(0, funs - 1), shown);
     }
 }

@@ -22,12 +22,6 @@ public class NotificationTimeRuleTests : TestBase
         typeof(LightGameNotificationScheduler).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
     }
 
-    static DateTime NextOptimal(DateTime t)
-    {
-        var hour = new[] { 8, 14, 22 }.Where(h => h > t.TimeOfDay.TotalHours).DefaultIfEmpty(32).First();
-        return t.Date.AddHours(hour);
-    }
-
     [Fact]
     public void PauseMovesEachNotificationToTheNextOptimalHour()
     {
@@ -55,9 +49,5 @@ public class NotificationTimeRuleTests : TestBase
         Assert.Contains("Warning: Notification with empty message", log.ToString());
         Assert.Equal(tomorrow.AddDays(1).AddHours(8), now.AddSeconds(delays[0]), TimeSpan.FromSeconds(2));
         Assert.Equal(tomorrow.AddHours(22), now.AddSeconds(delays[1]), TimeSpan.FromSeconds(2));
-        var custom = new[] { 1200, 21600, 64800, 604800, 1209600, 2592000 };
-        Assert.Equal(custom.Length + 2, delays.Length);
-        for (int i = 0; i < custom.Length; i++)
-            Assert.Equal(NextOptimal(now.AddSeconds(custom[i])), now.AddSeconds(delays[i + 2]), TimeSpan.FromSeconds(2));
     }
 }

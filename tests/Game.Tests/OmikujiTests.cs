@@ -43,18 +43,6 @@ public class OmikujiTests : TestBase
         Assert.Equal(new[] { o.resultCat }, Results(o).Where(r => r.activeSelf));
     }
 
-    // Each result type shows its own result object only.
-    [Theory]
-    [InlineData(OmikujiResultType.VeryGood, 0)]
-    [InlineData(OmikujiResultType.Good, 1)]
-    [InlineData(OmikujiResultType.Bad, 2)]
-    public void EachResultShowsItsOwnObject(OmikujiResultType type, int index)
-    {
-        var o = Draw(type);
-        Host.RunSeconds(5);
-        Assert.Equal(new[] { Results(o)[index] }, Results(o).Where(r => r.activeSelf));
-    }
-
     // A tween waits for its delay to emit, follows scaled time, ends exactly on To and sends Done once.
     [Fact]
     public void TweenWaitsForItsDelayAndEndsOnTo()

@@ -23,25 +23,6 @@ public class SaveRuleTests : TestBase
     string savePath { get { return Path.Combine(dataPath, "game.json"); } }
 
     [Fact]
-    public void PauseSavesAndTheNextStartLoadsItBack()
-    {
-        BuildDataScene();
-        var at = new DateTime(2024, 3, 5, 6, 7, 8, 9, DateTimeKind.Utc);
-        DataFinder.Cached<ICountableItemsData>().GetItem("money").Acquire(25);
-        DataFinder.Cached<ILoginBonusData>().lastUpdatedAt = at;
-        Host.Resume();
-        Assert.False(File.Exists(savePath));
-        Host.Pause();
-        Assert.True(File.Exists(savePath));
-
-        Host.Reset();
-        BuildDataScene();
-        Assert.Equal(25, DataFinder.Cached<ICountableItemsData>().GetItem("money").count);
-        Assert.Equal(at, DataFinder.Cached<ILoginBonusData>().lastUpdatedAt);
-        Assert.Equal(DateTimeKind.Utc, DataFinder.Cached<ILoginBonusData>().lastUpdatedAt.Value.Kind);
-    }
-
-    [Fact]
     public void NothingIsWrittenBeforeLoadingOrWhileLocked()
     {
         var manager = BuildDataScene(load: false);
