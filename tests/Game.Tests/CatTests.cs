@@ -23,7 +23,7 @@ public class CatTests : TestBase
     }
 
     [Fact]
-    public void WalksToTheTouchSquashesAndPaysOnceForTheFirstTouchAfterAWalk()
+    public void WalksToTheTouchOrByItselfSquashesAndPaysOnceForTheFirstTouchAfterAWalk()
     {
         Scene.StartPastTutorial(Scene.loggedInToday);
         int start = pp;
@@ -45,6 +45,13 @@ public class CatTests : TestBase
         Touch("Character");
         Assert.Equal("Touched", state);
         Assert.Equal(start + 1, pp);
+        // Left alone, the cat walks off by itself after a few seconds; the next touch pays again.
+        var spot = GameScene.ScreenPoint(GameScene.Find("Character"));
+        Assert.True(Scene.RunUntil(() => state == "Walk", 6));
+        Assert.True(Scene.RunUntil(() => state == "Idle", 8));
+        Assert.NotEqual(spot, GameScene.ScreenPoint(GameScene.Find("Character")));
+        Touch("Character");
+        Assert.Equal(start + 2, pp);
     }
 
     [Fact]
