@@ -1,6 +1,7 @@
 // Does Unity's part for the maker's light game framework: splash, menu, the game scene (loaded additively), results,
 // curtain, ranking, unlockable items and localization, around a minimal game of the example's own.
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -85,9 +86,10 @@ public static class LightGameScene {
         var list = Array.CreateInstance(type, 1);
         list.SetValue(Activator.CreateInstance(type, 24 * 3600, "NOTIFICATION_20_MINUTES", true, true), 0);
         GameScene.Set(ns, "simpleNotifications", list);
-        // The title atlas follows the language: Localization.txt's LightGame.TitleAtlas names the atlas under Localized Atlases.
+        // The title atlas follows the language: Localization.txt's LightGame.TitleAtlas names the atlas under Localized Atlases (a blank one for each name).
         var baseAtlas = Host.NewPrefab("Localized Atlases/Title").AddComponent<UIAtlas>().AddSprites("title");
-        Host.NewPrefab("Localized Atlases/Title_English").AddComponent<UIAtlas>().AddSprites("title");
+        var titles = File.ReadLines(Path.Combine(AppContext.BaseDirectory, "Resources", "Localization.txt")).First(l => l.StartsWith("LightGame.TitleAtlas,"));
+        foreach (var title in titles.Split(',').Skip(1)) Host.NewPrefab("Localized Atlases/" + title).AddComponent<UIAtlas>().AddSprites("title");
         var localizer = GameScene.Obj("Title", app.transform).AddComponent<AtlasLocalizer>();
         GameScene.Set(localizer, "atlasLocalizationKey", "LightGame.TitleAtlas");
         GameScene.Set(localizer, "atlasBasePath", "Localized Atlases");

@@ -27,7 +27,9 @@ static class Program {
 
     static void Start(bool light) {
         lightGame = light;
+        var language = Host.systemLanguage; // the device's language holds across a restart
         Host.Reset();
+        Host.systemLanguage = language;
         if (light) LightGameScene.Build(); else GameScene.Build();
         Host.RunFrames(1);
         Status();

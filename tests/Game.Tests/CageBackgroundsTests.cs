@@ -11,15 +11,12 @@ public class CageBackgroundsTests : TestBase
     static string dialogText { get { return GameScene.dialogManager.current.GetComponentInChildren<UILabel>().text; } }
     static void Tap(Component c) { c.SendMessage("OnClick"); Host.RunFrames(1); }
 
-    // Opens the backgrounds screen with a second background "Sea" (price 100, unlocked at the given level) and its texture.
+    // Opens the backgrounds screen; the shipped background "Sea" (price 100) unlocks at the given level.
     static Texture2D Open(int money, int unlockLevel = 1)
     {
         Scene.StartPastTutorial(Scene.loggedInToday + ",\"countable_items\":{\"money\":" + money + "}");
-        var sea = ScriptableObject.CreateInstance<CageItemMetadata>();
-        sea.type = "Background"; sea.id = "Sea"; sea.number = 2; sea.price = 100; sea.unlockLevel = unlockLevel;
-        AppSettingsManager.cachedSettings.cageItems["Background"].Add("Sea", sea);
-        var texture = new Texture2D(720, 1280);
-        Host.RegisterPrefab("Cage Background Textures/Sea", texture);
+        AppSettingsManager.cachedSettings.cageItems["Background"]["Sea"].unlockLevel = unlockLevel;
+        var texture = (Texture2D)Resources.Load("Cage Background Textures/Sea", typeof(Texture2D));
         GameScene.Click("ShopButton/Unlocked");
         Host.RunFrames(1);
         GameScene.Click("CageBackgroundsButton");
@@ -35,7 +32,7 @@ public class CageBackgroundsTests : TestBase
         Assert.True(Cell("Cat").checkedSprite.enabled);
         Assert.Equal("100 PP", Cell("Sea").tagLabel.text);
         Tap(Cell("Sea"));
-        Assert.Equal("Buy Background_Sea_NAME?", dialogText);
+        Assert.Equal("Buy Sea room?", dialogText);
         GameScene.Click("OKButton");
         Host.RunSeconds(0.5f);
         Assert.Equal(50, money);
@@ -56,7 +53,7 @@ public class CageBackgroundsTests : TestBase
 
     // Cancelling, too little PP, or too low a level leave PP and the placed background alone.
     [Theory]
-    [InlineData(150, 1, "CancelButton", "Buy Background_Sea_NAME?")]
+    [InlineData(150, 1, "CancelButton", "Buy Sea room?")]
     [InlineData(99, 1, "OKButton", "You do not have enough PP.")]
     [InlineData(150, 2, "OKButton", "Unlocks at level 2.")]
     public void PurchaseRefused(int pp, int unlockLevel, string answer, string message)

@@ -45,7 +45,7 @@ public class CageItemsTests : TestBase
         Assert.Equal(50, money);
         GameScene.Click("TowerTab");
         Host.RunFrames(1);
-        Assert.Equal(new[] { "Tower_DEFAULT" }, view.items.Where(i => i.gameObject.activeSelf).Select(i => i.thumbnailSprite.spriteName));
+        Assert.Equal(new[] { "Tower_DEFAULT", "Tower_T1" }, view.items.Where(i => i.gameObject.activeSelf).Select(i => i.thumbnailSprite.spriteName));
         Assert.Equal("tab_frame_red", view.tabFrames[1].spriteName);
         GameScene.Click("CageItemsBackButton");
         Host.RunFrames(1);

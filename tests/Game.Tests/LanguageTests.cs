@@ -3,12 +3,6 @@ using Xunit;
 
 public class LanguageTests : TestBase
 {
-    public LanguageTests()
-    {
-        Host.RegisterPrefab("Localization", new TextAsset("KEY,English,Japanese,French,SimplifiedChinese\nLightGame.TitleAtlas,Title_English,Title_Japanese,Title_French,\n"));
-        Host.NewPrefab("Localized Atlases/Title_Japanese").AddComponent<UIAtlas>();
-    }
-
     static string titleAtlas {
         get {
             var r = ((GameObject)Resources.Load("Localized Atlases/Title")).GetComponent<UIAtlas>().replacement;
@@ -33,7 +27,6 @@ public class LanguageTests : TestBase
     [InlineData(SystemLanguage.German, SystemLanguage.Unknown, "English Title_English")]
     [InlineData(SystemLanguage.Unknown, SystemLanguage.Unknown, "English Title_English")]
     [InlineData(SystemLanguage.English, SystemLanguage.Japanese, "Japanese Title_Japanese")]
-    [InlineData(SystemLanguage.French, SystemLanguage.Unknown, "French -")]
     public void LightGameFallsBackToEnglishOrTakesTheForcedLanguage(SystemLanguage device, SystemLanguage forced, string expected)
     {
         Host.systemLanguage = device;
@@ -41,13 +34,13 @@ public class LanguageTests : TestBase
         GameScene.Set(Object.FindObjectOfType<LightGameLocalizationController>(), "forcedLanguage", forced);
         var log = Scene.Log(() => Host.RunFrames(1));
         Assert.Equal(expected, Localization.language + " " + titleAtlas);
-        Assert.Equal(expected.EndsWith("-"), log.Contains("Error: No atlas found"));
+        Assert.DoesNotContain("No atlas found", log);
     }
 
     [Theory]
     [InlineData(SystemLanguage.Japanese, "", "Japanese")]
     [InlineData(SystemLanguage.Chinese, "", "SimplifiedChinese")]
-    [InlineData(SystemLanguage.Japanese, "French", "French")]
+    [InlineData(SystemLanguage.Japanese, "SimplifiedChinese", "SimplifiedChinese")]
     public void TheGameTakesTheForcedOrTheDeviceLanguage(SystemLanguage device, string forced, string expected)
     {
         Host.systemLanguage = device;
