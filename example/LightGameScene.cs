@@ -95,9 +95,10 @@ public static class LightGameScene {
         GameScene.Set(localizer, "atlasBasePath", "Localized Atlases");
         GameScene.Set(localizer, "baseAtlas", baseAtlas);
 
-        // The game scene, built when the framework loads it.
+        // The game scene, built when the framework loads it, behind the views (so a touch on a view hits the view).
         Host.loadLevelAdditive = name => {
-            var game = GameScene.Obj(name, null);
+            var game = GameScene.Obj(name, ui.transform);
+            game.transform.localPosition = new Vector3(0, 0, 10);
             game.AddComponent<ExampleGame>();
             GameScene.Button("TapButton", game.transform, game, "Tap");
             GameScene.Button("PauseButton", game.transform, views, "PauseGame", 300, 550);

@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 
 static class Program {
-    const string help = "commands: frames N | seconds T | click NAME [X Y] | press NAME | release NAME | drag X1 Y1 X2 Y2 [FRAMES] | where NAME"
+    const string help = "commands: frames N | seconds T | click NAME [X Y] | press NAME [X Y] | release NAME [X Y] | drag X1 Y1 X2 Y2 [FRAMES] | where NAME"
         + " | pause | resume | quit | rate rated|remind|never | language NAME | gui LABEL | spawn PATH | lightgame | game | status | help"
         + "  (NAME: object name, Parent/Name, Name#index; X Y: screen pixels, 720x1280, origin bottom left)";
 
@@ -57,8 +57,8 @@ static class Program {
             case "frames": Host.RunFrames(int.Parse(w[1])); break;
             case "seconds": Host.RunSeconds(F(w[1])); break;
             case "click": GameScene.Click(Name(w, out at), at); Host.RunFrames(1); break;
-            case "press": GameScene.Press(Name(w, out at), true); Host.RunFrames(1); break;
-            case "release": GameScene.Press(Name(w, out at), false); Host.RunFrames(1); break;
+            case "press": GameScene.Press(Name(w, out at), true, at); Host.RunFrames(1); break;
+            case "release": GameScene.Press(Name(w, out at), false, at); Host.RunFrames(1); break;
             case "drag":
                 GameScene.Drag(new Vector3(F(w[1]), F(w[2]), 0), new Vector3(F(w[3]), F(w[4]), 0), w.Length > 5 ? int.Parse(w[5]) : 30);
                 break;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// Shows the cage items placed in the cage: each sprite is named after the current item's id. They
-// are refreshed on start and whenever the Home screen comes back (after a purchase, say).
+// Shows the cage items placed in the cage: each sprite is named after the current item's id, set on
+// start (the cage is made anew with each entry into the Home screen).
 public class NyankoCageItemsManager : MonoBehaviour
 {
 	public UISprite ball;
@@ -23,17 +23,5 @@ public class NyankoCageItemsManager : MonoBehaviour
 	void Start()
 	{
 		Refresh();
-		ScreenManager.finder.cached.stateManager.stateChanged += OnViewChanged;
-	}
-
-	void OnDestroy()
-	{
-		var screenManager = ScreenManager.finder.Cached(true);
-		if (screenManager) screenManager.stateManager.stateChanged -= OnViewChanged;
-	}
-
-	void OnViewChanged(object sender, StateChangedEventArgs e)
-	{
-		if (e.to == "Home") Refresh();
 	}
 }

@@ -102,10 +102,12 @@ public class BallPlayTests : TestBase
         Assert.Equal("Normal", DataFinder.Cached<ICharacterData>().current);
     }
 
+    // The faded ball takes no touch; wool harvested on the Field brings it back with the new Home screen.
     [Fact]
-    public void BallFadesWhenTheLastWoolIsPlayedAndStaysHiddenAfterARestart()
+    public void BallFadesWhenTheLastWoolIsPlayedAndComesBackWithWoolFromTheField()
     {
-        Scene.StartPastTutorial(Save(1));
+        var sheep = "{\"id\":\"Normal\",\"state\":\"Woolly\",\"holder\":\"0\",\"birthtime\":" + System.DateTime.UtcNow.AddMinutes(-2).ToBinary() + "}";
+        Scene.StartPastTutorial(Save(1) + ",\"field_items\":[" + sheep + "]");
         var ball = Ball.finder.cached;
         Throw();
         Assert.True(Scene.RunUntil(() => state == "Entangled", 8));
@@ -113,11 +115,22 @@ public class BallPlayTests : TestBase
         Assert.False(ball.ballCollider.enabled);
         Host.RunSeconds(1.5f);
         Assert.True(ball.sprite.color.a < 0.01f);
-        Host.Reset();
-        GameScene.Build();
+        GameScene.Press("Ball", true);
         Host.RunFrames(1);
-        Assert.False(Ball.finder.cached.sprite.enabled);
-        Assert.False(Ball.finder.cached.ballCollider.enabled);
+        Assert.NotEqual(BallState.Squashed, ball.state);
+        GameScene.Press("Ball", false);
+        GameScene.Click("FieldButton/Unlocked");
+        Host.RunFrames(2);
+        var holder = GameScene.ScreenPoint(Field.finder.cached.itemHolders[0].gameObject);
+        GameScene.Drag(holder, holder);
+        Assert.Equal(5, items.Wool().count);
+        GameScene.Click("FieldBackButton/Unlocked");
+        Host.RunFrames(2);
+        Assert.False(ball);
+        ball = Ball.finder.cached;
+        Assert.True(ball.sprite.enabled && ball.ballCollider.enabled && ball.sprite.color.a > 0.99f);
+        Throw();
+        Assert.True(Scene.RunUntil(() => state == "Entangled", 8));
     }
 
     [Fact]

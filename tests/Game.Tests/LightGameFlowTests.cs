@@ -31,6 +31,7 @@ public class LightGameFlowTests : TestBase
         Assert.False(LightGameScene.curtain.gameObject.activeSelf);
 
         GameScene.Click("StartButton");
+        Host.RunFrames(1);
         for (int i = 0; i < 12; i++) { GameScene.Click("TapButton"); Host.RunFrames(1); }
         Assert.Contains("view=- curtain=0.00 game=playing taps=12", LightGameScene.Status());
         Host.RunSeconds(5);

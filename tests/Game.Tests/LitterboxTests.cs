@@ -31,5 +31,12 @@ public class LitterboxTests : TestBase
         var save = (IDictionary)MiniJSON.Json.Deserialize(File.ReadAllText(Path.Combine(dataPath, "game.json")));
         Assert.Equal(2L, ((IDictionary)save["fun"])["count"]);
         Assert.True((DateTime.UtcNow - DataFinder.Cached<IFunData>().lastCleanTime.Value).TotalSeconds < 60);
+        // Hours later, new dirt shows on coming back Home.
+        DataFinder.Cached<IFunData>().lastCleanTime = DateTime.UtcNow.AddHours(-13);
+        GameScene.Click("FieldButton/Unlocked");
+        Host.RunFrames(2);
+        GameScene.Click("FieldBackButton/Unlocked");
+        Host.RunFrames(2);
+        Assert.Equal(2, shown);
     }
 }

@@ -5,12 +5,12 @@ using UnityEngine;
 
 public static class Scene
 {
-    // Writes a save with the tutorial finished (plus extra top-level game.json entries, e.g. ",\"level\":{...}"), builds the game and runs its first frame.
+    // Writes a save with the tutorial finished (plus extra top-level game.json entries, e.g. ",\"level\":{...}"), builds the game and runs its first two frames (the Home screen made in the first starts in the second).
     public static void StartPastTutorial(string extra = "")
     {
         File.WriteAllText(Path.Combine(Application.persistentDataPath, "game.json"), "{\"tutorial\":{\"progress\":100}" + extra + "}");
         GameScene.Build();
-        Host.RunFrames(1);
+        Host.RunFrames(2);
     }
 
     // Runs the action and returns what it wrote to the log (standard output).

@@ -38,8 +38,9 @@ public class TutorialTests : TestBase
     public void RunsFromTheFieldToTheEvolutionAndResumesAtTheSavedPhaseAfterARestart()
     {
         GameScene.Build();
-        Host.RunFrames(1);
+        Host.RunFrames(2);
         Shows("Go To Field", "Home", "You are out of wool. Go to the field.");
+        Assert.False(Ball.finder.cached.ballCollider.enabled);
         Assert.Equal(100, items.Money().count);
         Assert.Null(GameScene.Find("ShopButton/Unlocked"));
         Click("OKButton");
@@ -67,6 +68,7 @@ public class TutorialTests : TestBase
         Click("FieldBackButton/Unlocked");
         Shows("Play With Ball", "Home", "Touch the ball to play with your cat.");
         Assert.Equal(40, progress);
+        Assert.True(Ball.finder.cached.ballCollider.enabled);
 
         Host.Reset();
         GameScene.Build();
