@@ -2,11 +2,12 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using UniRx;
 using UnityEngine;
 
 static class Program {
     const string help = "commands: frames N | seconds T | click NAME [X Y] | press NAME [X Y] | release NAME [X Y] | drag X1 Y1 X2 Y2 [FRAMES] | where NAME"
-        + " | pause | resume | quit | rate rated|remind|never | language NAME | gui LABEL | spawn PATH | lightgame | game | status | help"
+        + " | pause | resume | quit | rate rated|remind|never | language NAME | gui LABEL | spawn PATH | omikuji VeryGood|Good|Bad|Cat | lightgame | game | status | help"
         + "  (NAME: object name, Parent/Name, Name#index; X Y: screen pixels, 720x1280, origin bottom left)";
 
     static void Main(string[] args) {
@@ -51,6 +52,19 @@ static class Program {
         return string.Join(" ", w.Skip(1));
     }
 
+    // The omikuji's caller: draws the typed result under the UI root and prints the result object shown when it is done.
+    static void Omikuji(string name) {
+        OmikujiResultType type;
+        if (!Enum.TryParse(name, out type) || !Enum.IsDefined(typeof(OmikujiResultType), type)) {
+            Console.WriteLine("no omikuji result " + name + "; one of: " + string.Join(", ", Enum.GetNames(typeof(OmikujiResultType))));
+            return;
+        }
+        var o = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Nyanko App/Omikuji", typeof(GameObject)))).GetComponent<OmikujiAnimator>();
+        o.transform.parent = UIRoot.list[0].transform;
+        o.resultType = type;
+        o.Done.Subscribe(_ => Console.WriteLine("omikuji done: " + new[] { o.resultVerGood, o.resultGood, o.resultBad, o.resultCat }.Single(r => r.activeSelf).name));
+    }
+
     static bool Run(string[] w) {
         Vector3? at;
         switch (w[0]) {
@@ -79,6 +93,7 @@ static class Program {
                 var o = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(Name(w, out at), typeof(GameObject)));
                 o.transform.parent = UIRoot.list[0].transform;
                 break;
+            case "omikuji": Omikuji(w.Length > 1 ? w[1] : ""); break;
             case "lightgame": Start(true); return true;
             case "game": Start(false); return true;
             case "status": break;

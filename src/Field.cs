@@ -15,6 +15,7 @@ public class Field : MonoBehaviour
 	FieldItemHolder[] _itemHolders;
 	DateTime _startUtc;
 	float _startTime;
+	DateTime? _pausedUtc;
 
 	static FieldSettings fieldSettings
 	{
@@ -37,7 +38,7 @@ public class Field : MonoBehaviour
 	}
 
 	// The field's clock: UTC time when the field started, advanced by game time since then, so
-	// field items age with the frame loop.
+	// field items age with the frame loop, and by the real time of each pause.
 	public DateTime now
 	{
 		get { return _startUtc.AddSeconds(Time.time - _startTime); }
@@ -71,5 +72,16 @@ public class Field : MonoBehaviour
 	{
 		fieldSettings.LoadItems(this, (IList)game.Fetch("field_items", () => new ArrayList()));
 		BGMManager.finder.cached.PlayBGM(BGMType.Field);
+	}
+
+	void OnApplicationPause(bool pause)
+	{
+		if (pause)
+			_pausedUtc = DateTime.UtcNow;
+		else if (_pausedUtc != null)
+		{
+			_startUtc += DateTime.UtcNow - _pausedUtc.Value;
+			_pausedUtc = null;
+		}
 	}
 }

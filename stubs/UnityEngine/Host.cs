@@ -38,6 +38,7 @@ namespace UnityEngine {
                 if (!c.done && coroutines.Contains(c) && c.ready) c.Step();
             Send("LateUpdate", b => b._started);
             Send("OnGUI", b => true);
+            clickedGUIButton = null; // a click that hit no button in this GUI pass is lost
             foreach (var p in pendingDestroys.ToArray())
                 if (p.Value <= Time._time) {
                     pendingDestroys.Remove(p);
@@ -50,7 +51,20 @@ namespace UnityEngine {
         }
 
         public static void Pause() { Send("OnApplicationPause", b => true, true); }
-        public static void Resume() { Send("OnApplicationPause", b => true, false); }
+
+        // Coming back: the game resumes, then the full-screen views that covered it report their end.
+        public static void Resume() {
+            Send("OnApplicationPause", b => true, false);
+            foreach (var end in covering.ToArray()) { covering.Remove(end); end(); }
+        }
+
+        // A full-screen view of an outside SDK (a video ad, the offer wall) covers the game as an activity does:
+        // showing it pauses the game, and the player's coming back (Resume) ends it.
+        static readonly List<Action> covering = new List<Action>();
+        internal static void Cover(Action onReturn) {
+            covering.Add(onReturn);
+            Pause();
+        }
         public static void Quit() { Send("OnApplicationQuit", b => true); }
 
         public static GameObject NewPrefab(string resourcesPath) {
@@ -66,7 +80,7 @@ namespace UnityEngine {
             foreach (var g in all.ToArray()) if (g.transform._parent == null && g.inScene) DestroyNow(g);
             foreach (var g in all.ToArray()) DestroyNow(g);
             foreach (var o in Resources.registry.Values.Concat(Resources.cache.Values)) o._destroyed = true;
-            all.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroys.Clear();
+            all.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroys.Clear(); covering.Clear();
             Resources.registry.Clear(); Resources.cache.Clear();
             Time._time = Time._unscaled = 0; Time._frame = 0; Time._delta = 0; Time._scale = 1;
             Random.InitState(0);

@@ -84,6 +84,8 @@ public class AdsTests : TestBase
         var got = "";
         VideoAdServices.Current.Show().Subscribe(r => got += r);
         Host.RunFrames(2);
+        Assert.Equal(ready ? "" : result, got);
+        Host.Resume();
         Assert.Equal(result, got);
     }
 

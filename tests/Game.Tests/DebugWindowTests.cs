@@ -19,7 +19,6 @@ public class DebugWindowTests : TestBase
     {
         Host.clickedGUIButton = button;
         Host.RunFrames(1);
-        Assert.Null(Host.clickedGUIButton);
     }
 
     long Saved(string table, string key)
@@ -49,7 +48,7 @@ public class DebugWindowTests : TestBase
         Assert.Equal("Afro", DataFinder.Cached<ICharacterData>().current);
     }
 
-    // Closing the window hides its buttons; the debug button shows the same window again.
+    // Closing the window hides its buttons (a click on one is lost); the debug button shows the same window again.
     [Fact]
     public void ClosedWindowReopensOnClick()
     {
@@ -57,13 +56,13 @@ public class DebugWindowTests : TestBase
         var window = Open();
         Gui("x");
         Assert.False(window.visible);
-        Host.clickedGUIButton = "PP +1000";
-        Host.RunFrames(1);
-        Assert.Equal("PP +1000", Host.clickedGUIButton);
+        int pp = money.count;
+        Gui("PP +1000");
         Assert.Same(window, Open());
         Assert.True(window.visible);
         Assert.Single(window.GetComponents<DebugGUI.Window>());
-        Assert.Null(Host.clickedGUIButton);
+        Host.RunFrames(1);
+        Assert.Equal(pp, money.count);
     }
 
     // The Field debug window grants wool and boosters (saved) and starts the fever.

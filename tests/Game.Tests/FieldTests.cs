@@ -33,6 +33,20 @@ public class FieldTests : TestBase
         Assert.Contains("\"wool\":15", File.ReadAllText(Path.Combine(dataPath, "game.json")));
     }
 
+    // The field's clock keeps up with real time across a pause: a sheep that grew while the app was paused gives wool on resume.
+    [Fact]
+    public void SheepGrowWhileTheAppIsPaused()
+    {
+        Scene.StartPastTutorial(Scene.loggedInToday + ",\"field_items\":[" + Saved("0", 58) + "]");
+        GameScene.Click("FieldButton/Unlocked");
+        Host.RunFrames(2);
+        Host.Pause();
+        System.Threading.Thread.Sleep(2500);
+        Host.Resume();
+        Drag(0, 0);
+        Assert.Equal(5, wool);
+    }
+
     // Leaving and re-entering the field, or restarting the game, brings back the same sheep; a sheep saved while shorn stays gone.
     [Fact]
     public void FieldIsSavedAndLoaded()

@@ -43,13 +43,14 @@ public class LaunchPopupsTests : TestBase
     [Theory]
     [InlineData("Home", false, 1)]
     [InlineData("PurchasableItems", false, 0)]
-    [InlineData("Shop", true, 0)]
+    [InlineData("Shop", true, 1)]
     public void ResumeShowsAPopupAgainExceptInTheStoreOrAfterAVideo(string screen, bool video, int shows)
     {
         Launch(100, true);
         GameScene.screenManager.GoTo(screen);
         Host.RunFrames(2);
-        if (video) GameScene.Click("ShopRewardButton/Unlocked");
+        // Coming back from the video (it paused the game) shows no popup; the next real resume does.
+        if (video) Assert.Equal(0, Shown(Scene.Log(() => { GameScene.Click("ShopRewardButton/Unlocked"); Host.Resume(); Host.RunFrames(3); }), "ImobileTextPopupAd"));
         var log = Scene.Log(() => { Host.Pause(); Host.Resume(); Host.RunFrames(3); });
         Assert.Equal(shows, Shown(log, "ImobileTextPopupAd"));
     }

@@ -28,7 +28,7 @@ public class TapjoyTests : TestBase
         Assert.Null(message);
     }
 
-    // Points earned on the offer wall arrive when it closes, after its closing message.
+    // The offer wall covers the game; points earned on it arrive when the player comes back, after its closing message.
     [Fact]
     public void PointsEarnedOnTheOfferWallArriveWhenItCloses()
     {
@@ -41,7 +41,7 @@ public class TapjoyTests : TestBase
         Host.RunFrames(2);
         Assert.True(TapjoyManager.finder.cached.isViewOpen);
         Assert.Equal(0, money.count);
-        TapjoyPlugin.CloseOffers();
+        Host.Resume();
         Assert.False(TapjoyManager.finder.cached.isViewOpen);
         Assert.Equal(200, money.count);
         Assert.Equal(Localization.Get("TAPJOY_VIEW_CLOSE_MESSAGE"), message);

@@ -13,7 +13,7 @@ public class ChartboostVideoCompletedEventArgs : EventArgs {
     public ChartboostVideoCompletedEventArgs(int reward) { this.reward = reward; }
 }
 
-// Show plays the video through on the next frame: Display, Completed, Close.
+// Show displays the video, which covers the game until the player comes back (Host.Resume): then Completed, Close.
 public class ChartboostVideo : MonoBehaviour {
     public event EventHandler Display;
     public event EventHandler Failed;
@@ -22,13 +22,10 @@ public class ChartboostVideo : MonoBehaviour {
 
     public void Show() {
         Debug.Log("[Chartboost] show video");
-        StartCoroutine(Play());
-    }
-
-    System.Collections.IEnumerator Play() {
-        yield return null;
         if (Display != null) Display(this, EventArgs.Empty);
-        if (Completed != null) Completed(this, new ChartboostVideoCompletedEventArgs(0));
-        if (Close != null) Close(this, EventArgs.Empty);
+        Host.Cover(() => {
+            if (Completed != null) Completed(this, new ChartboostVideoCompletedEventArgs(0));
+            if (Close != null) Close(this, EventArgs.Empty);
+        });
     }
 }

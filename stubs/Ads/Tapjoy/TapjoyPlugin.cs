@@ -37,15 +37,13 @@ public static class TapjoyPlugin {
         Debug.Log("[Tapjoy] spent " + points + " points");
     }
 
-    // The offer wall opens as a full-screen view and stays open until the host closes it.
+    // The offer wall opens as a full-screen view that covers the game until the player comes back (Host.Resume).
     public static void ShowOffers() {
         Debug.Log("[Tapjoy] show offers");
         if (viewOpened != null) viewOpened(TapjoyViewType.FULL_SCREEN_AD);
-    }
-
-    // For the host: the viewer leaves the offer wall.
-    public static void CloseOffers() {
-        Debug.Log("[Tapjoy] offers closed");
-        if (viewClosed != null) viewClosed(TapjoyViewType.FULL_SCREEN_AD);
+        Host.Cover(() => {
+            Debug.Log("[Tapjoy] offers closed");
+            if (viewClosed != null) viewClosed(TapjoyViewType.FULL_SCREEN_AD);
+        });
     }
 }

@@ -28,9 +28,11 @@ public static class Vungle {
         return adCached;
     }
 
-    // The ad is watched to its end.
+    // The ad covers the game and is watched to its end when the player comes back (Host.Resume).
     public static void playAd(bool incentivized, string user, int orientation) {
         Debug.Log("[Vungle] play ad");
-        if (onAdViewedEvent != null) onAdViewedEvent(adLength, adLength);
+        Host.Cover(() => {
+            if (onAdViewedEvent != null) onAdViewedEvent(adLength, adLength);
+        });
     }
 }

@@ -13,7 +13,8 @@ namespace UnityEngine.Advertisements {
     }
 
     // An ad is ready once initialized while the host says one is available (Host.adReady). A shown
-    // ad ends on the next frame with Host.adResult (Finished by default).
+    // ad covers the game until the player comes back (Host.Resume), then ends with Host.adResult
+    // (Finished by default); one that fails to show ends on the next frame.
     public static class Advertisement {
         public static bool isInitialized { get; private set; }
 
@@ -31,11 +32,17 @@ namespace UnityEngine.Advertisements {
         public static void Show(string zoneId = null, ShowOptions options = null) {
             var result = IsReady(zoneId) ? Host.adResult : ShowResult.Failed;
             Debug.Log("Advertisement: show " + (zoneId ?? "default zone") + " -> " + result);
-            if (result != ShowResult.Failed) {
-                Host.adsShown++;
-                isShowing = true;
+            Action end = () => {
+                isShowing = false;
+                if (options != null && options.resultCallback != null) options.resultCallback(result);
+            };
+            if (result == ShowResult.Failed) {
+                new GameObject("Advertisement").AddComponent<AdPlayer>().end = end;
+                return;
             }
-            new GameObject("Advertisement").AddComponent<AdPlayer>().Play(result, options);
+            Host.adsShown++;
+            isShowing = true;
+            Host.Cover(end);
         }
 
         internal static void Reset() {
@@ -45,18 +52,11 @@ namespace UnityEngine.Advertisements {
     }
 
     class AdPlayer : MonoBehaviour {
-        ShowResult result;
-        ShowOptions options;
-
-        public void Play(ShowResult result, ShowOptions options) {
-            this.result = result;
-            this.options = options;
-        }
+        public Action end;
 
         void Update() {
-            Advertisement.isShowing = false;
             Destroy(gameObject);
-            if (options != null && options.resultCallback != null) options.resultCallback(result);
+            end();
         }
     }
 }
