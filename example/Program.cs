@@ -32,7 +32,7 @@ static class Program {
         Host.Reset();
         Host.systemLanguage = language;
         if (light) LightGameScene.Build(); else GameScene.Build();
-        Host.RunFrames(1);
+        Host.RunFrames(2); // the Home screen made in the first frame starts in the second
         Status();
     }
 

@@ -17,14 +17,13 @@ public static class Localization {
         Host.onReset += () => { mDictionary = null; mLanguageIndex = -1; };
     }
 
-    // Empty until a language of the file is chosen; then Get answers from its column (before that,
-    // from the first language's).
+    // Empty until a language of the file is chosen, and again when set to one the file lacks; Get
+    // answers from the chosen language's column, or from the first language's while empty.
     public static string language {
         get { return mLanguageIndex < 0 ? "" : mLanguages[mLanguageIndex]; }
         set {
             Load();
-            int i = Array.IndexOf(mLanguages, value);
-            if (i >= 0) mLanguageIndex = i;
+            mLanguageIndex = Array.IndexOf(mLanguages, value);
         }
     }
 
