@@ -107,6 +107,8 @@ public class Ball : MonoBehaviour {
     /// </summary>
     public void Stop() {
         iTween.Stop(gameObject);
+        // A bounce or slow move still waiting for its frame is dropped too.
+        _scheduler.CancelAllEvents();
         _curve = null;
     }
 

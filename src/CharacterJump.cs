@@ -10,7 +10,8 @@ public class CharacterJump : MonoBehaviour {
 	bool _jumping;
 	ParabolicCurve _curve;
 
-	public bool isJumping { get { return _jumping; } }
+	// From JumpTo until landing, take-off frames included, so an exit then also aborts the jump.
+	public bool isJumping { get { return _targetPosition != null; } }
 
 	public void JumpTo(Vector3 targetPosition, Action onFinished = null) {
 		// A jump is already pending, so this call is ignored.
@@ -24,7 +25,9 @@ public class CharacterJump : MonoBehaviour {
 
 	public void Abort() {
 		iTween.StopByName(gameObject, "jump");
+		_scheduler.CancelAllEvents();
 		_character.animator.PlayAnimation("Idle", 1f);
+		_targetPosition = null;
 		_jumping = false;
 	}
 

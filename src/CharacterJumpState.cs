@@ -56,6 +56,8 @@ public class CharacterJumpState : MonoBehaviour, IState
         if(_jump.isJumping) {
 			_jump.Abort();
 		}
+		// The next floor's jump queued during the pause between floors would fire in another state.
+		_scheduler.CancelAllEvents();
     }
 
 	private Vector3 NearestJumpPoint() {
@@ -113,7 +115,7 @@ public class CharacterJumpState : MonoBehaviour, IState
 				character.ai.stateManager.ChangeState("Tower");
 			}
 		});
-		// The jump sound plays 0.4 after takeoff and is not cancelled if the jump is aborted.
+		// The jump sound plays 0.4 after takeoff unless the state exits first.
 		_scheduler.ScheduleEvent(() => {
 			GameObject jump = (GameObject) Instantiate(Resources.Load("SE/Jump Sound", typeof(GameObject)));
 			Destroy(jump, jump.audio.clip.length);

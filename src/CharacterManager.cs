@@ -16,7 +16,7 @@ public class CharacterManager : MonoBehaviour {
 
 	public void ChangeCharacter(string characterId) {
 		// Read before the unlock below, since after it every character counts as unlocked.
-		_isCurrentCharacterNew = characterData.IsCharacterUnlocked(characterId);
+		_isCurrentCharacterNew = !characterData.IsCharacterUnlocked(characterId);
 		characterData.UnlockCharacter(characterId);
 
 		characterData.current = characterId;

@@ -35,9 +35,10 @@ public class CharacterWalk : MonoBehaviour {
 		// The callback runs after the walk is cleared, so it may start a new walk.
 		_character.animator.PlayAnimation(CharacterMetadata.AnimationIdle);
 		_targetPos = null;
-		if (_onStop != null) {
-			_onStop();
-			_onStop = null;
+		var onStop = _onStop;
+		_onStop = null;
+		if (onStop != null) {
+			onStop();
 		}
 	}
 

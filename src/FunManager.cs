@@ -65,7 +65,7 @@ public class FunManager : MonoBehaviour
 		if (funData.lastCleanTime == null)
 			funData.lastCleanTime = DateTime.UtcNow;
 		else
-			funData.funCount = Mathf.Min(Mathf.RoundToInt((float)(DateTime.UtcNow - (DateTime)funData.lastCleanTime).TotalHours / 6), 3);
+			funData.funCount = Mathf.Min(Mathf.FloorToInt((float)(DateTime.UtcNow - (DateTime)funData.lastCleanTime).TotalHours / 6), 3);
 	}
 	
 	public void CleanFun()

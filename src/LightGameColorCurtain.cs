@@ -59,7 +59,9 @@ public class LightGameColorCurtain : MonoBehaviour
 
       }
       SetAlpha(Mathf.Lerp(startAlpha, destAlpha, lerpT));
-      yield return null;
+      // The last step runs on to onFinish, since a curtain deactivated at alpha zero resumes no
+      // coroutine.
+      if (lerpT < 1f) yield return null;
     }
     if (onFinish != null) onFinish();
     yield break;

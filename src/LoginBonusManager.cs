@@ -83,6 +83,7 @@ public class LoginBonusManager : MonoBehaviour
 			bonusReceived = true;
 			string message = loginBonusSettings.FormatAbsenceBonus(daysElapsed);
 			dialogManager.QueueDialog<LoginBonusDialog>(null, dialog => {
+				_loginBonusDialog = dialog;
 				dialog.message.text = message;
 			});
 		}
@@ -99,6 +100,7 @@ public class LoginBonusManager : MonoBehaviour
 				bonusReceived = true;
 				string message = loginBonusSettings.FormatConsecutiveBonus(loginBonusData.continuousLoginDays);
 				dialogManager.QueueDialog<LoginBonusDialog>(null, dialog => {
+					_loginBonusDialog = dialog;
 					dialog.message.text = message;
 				});
 			}
@@ -122,6 +124,7 @@ public class LoginBonusManager : MonoBehaviour
 				bonusReceived = true;
 				string message = loginBonusSettings.FormatCumulativeBonus(loginBonusData.totalLoginDays);
 				dialogManager.QueueDialog<LoginBonusDialog>(null, dialog => {
+					_loginBonusDialog = dialog;
 					dialog.message.text = message;
 				});
 			}

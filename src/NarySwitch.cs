@@ -56,7 +56,7 @@ public class NarySwitch : MonoBehaviour
     for (int i = index+1; i < targets.Length; i++)
       targets[i].SetActive(false);
 
-    targets[index].SetActive(true);
+    if (current != null) current.SetActive(true);
     _lastIndex = index;
   }
 }

@@ -12,7 +12,9 @@ public class OneToManyTransitions : MonoBehaviour
   /// </summary>
   void Reset()
   {
-    stateManager = transform.parent.GetComponent<StateManager>();
+    // A root object has no parent, and so no default manager.
+    if (transform.parent)
+      stateManager = transform.parent.GetComponent<StateManager>();
     if (stateManager)
       from = name;
   }

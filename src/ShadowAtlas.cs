@@ -20,10 +20,10 @@ public static class ShadowAtlas
         dispose = () =>
         {
             if (disposed) return;
+            UnityEngine.Object.Destroy(spriteMaterial);
             // Skips destroying when the copy was already destroyed elsewhere.
             if (atlas)
             {
-                UnityEngine.Object.Destroy(atlas.spriteMaterial);
                 UnityEngine.Object.Destroy(atlas.gameObject);
             }
             disposed = true;

@@ -214,8 +214,9 @@ namespace RxTween {
                 scheduleDisposable.Dispose();
                 scheduleDisposable = null;
             }
+            // Kept after disposing, so a subscription added later, as from a Start cut short by an
+            // Updated subscriber, is disposed at once.
             disposables.Dispose();
-            disposables = null;
             if (starting != null) {
                 starting.Dispose();
                 starting = null;

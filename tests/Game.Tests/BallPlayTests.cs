@@ -74,6 +74,7 @@ public class BallPlayTests : TestBase
         Assert.Equal(5, level.exp);
         Assert.Equal(36, items.Wool().count);
         Assert.Equal("Afro", DataFinder.Cached<ICharacterData>().current);
+        Assert.True(CharacterManager.finder.cached.isCurrentCharacterNew);
         Assert.Equal("Level up! Your cat is now level 2.", dialogText);
         Ok();
         Assert.Equal("Your cat became Afro Cat!", dialogText);

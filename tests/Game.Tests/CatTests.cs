@@ -114,6 +114,25 @@ public class CatTests : TestBase
         Near(GameScene.ScreenPoint(GameScene.Find("JumpPoint")), GameScene.Find("Character"));
     }
 
+    // A throw just before a tower touch cuts the jump short in its take-off with play; a later tower touch still climbs.
+    [Fact]
+    public void AJumpCutShortByPlayLeavesTheNextJumpWorking()
+    {
+        Scene.StartPastTutorial(Scene.loggedInToday + ",\"countable_items\":{\"wool\":37}");
+        GameScene.Click("MovableArea", GameScene.ScreenPoint(GameScene.Find("JumpPoint")));
+        Assert.True(Scene.RunUntil(() => state == "Idle", 8));
+        Touch("Ball");
+        Host.RunSeconds(0.3f);
+        GameScene.Click("TowerCollider1");
+        Host.RunFrames(1);
+        Assert.Equal("Jump", state);
+        Assert.True(Scene.RunUntil(() => state == "Play", 1));
+        Assert.True(Scene.RunUntil(() => state == "Idle", 12));
+        GameScene.Click("TowerCollider1");
+        Assert.True(Scene.RunUntil(() => state == "Tower", 4));
+        Assert.Equal(1, floor);
+    }
+
     [Fact]
     public void SitsTurnedToTheBallWhileItIsPressed()
     {

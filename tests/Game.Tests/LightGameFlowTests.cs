@@ -92,11 +92,13 @@ public class LightGameFlowTests : TestBase
         Host.RunSeconds(0.25f);
         float mid = w.alpha;
         Assert.InRange(mid, 0.3f, 0.7f);
-        c.FadeOut();
+        bool finished = false;
+        c.FadeOut(() => finished = true);
         Host.RunFrames(2);
         Assert.InRange(w.alpha, mid - 0.1f, mid - 0.01f);
         Host.RunSeconds(0.5f);
         Assert.False(c.gameObject.activeSelf);
+        Assert.True(finished);
     }
 
     // The stored best score and name are loaded; a tie is a new record; lower scores keep the best, each entry holding the best so far.

@@ -16,6 +16,14 @@ public class LitterboxTests : TestBase
         return ",\"fun\":{\"count\":0,\"last_clean_time\":" + DateTime.UtcNow.AddHours(-hoursAgo).ToBinary() + "}";
     }
 
+    static void ComeBackHome()
+    {
+        GameScene.Click("FieldButton/Unlocked");
+        Host.RunFrames(2);
+        GameScene.Click("FieldBackButton/Unlocked");
+        Host.RunFrames(2);
+    }
+
     [Fact]
     public void FunBuiltUpOverHoursIsCleanedForTwiceTheLitterboxNumber()
     {
@@ -33,10 +41,11 @@ public class LitterboxTests : TestBase
         Assert.True((DateTime.UtcNow - DataFinder.Cached<IFunData>().lastCleanTime.Value).TotalSeconds < 60);
         // Hours later, new dirt shows on coming back Home.
         DataFinder.Cached<IFunData>().lastCleanTime = DateTime.UtcNow.AddHours(-13);
-        GameScene.Click("FieldButton/Unlocked");
-        Host.RunFrames(2);
-        GameScene.Click("FieldBackButton/Unlocked");
-        Host.RunFrames(2);
+        ComeBackHome();
         Assert.Equal(2, shown);
+        // Less than six hours after a cleaning, nothing has built up yet.
+        DataFinder.Cached<IFunData>().lastCleanTime = DateTime.UtcNow.AddHours(-5);
+        ComeBackHome();
+        Assert.Equal(0, shown);
     }
 }

@@ -66,11 +66,14 @@ public class LoginBonusRuleTests : TestBase
         data.continuousLoginDays = 6;
         data.totalLoginDays = 9;
         manager.CheckLoginBonus();
+        Assert.True(manager.isDialogShowing);
         Assert.Equal("Logged in 7 days in a row: 100 PP and 0 boosters!", shownMessage);
         DialogManager.finder.cached.current.Close(false);
         Assert.Equal("Logged in 10 days in total: 0 PP and 3 boosters!", shownMessage);
         DialogManager.finder.cached.current.Close(false);
         Assert.Null(DialogManager.finder.cached.current);
+        Host.RunFrames(1);
+        Assert.False(manager.isDialogShowing);
     }
 
     [Fact]

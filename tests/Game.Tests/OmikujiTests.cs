@@ -71,6 +71,21 @@ public class OmikujiTests : TestBase
         Assert.Equal(1, done);
     }
 
+    // A subscriber that disposes the tween on its first value stops it there.
+    [Fact]
+    public void DisposingOnTheFirstValueStopsTheTween()
+    {
+        float v = 0;
+        var t = Tweenable.Create(() => v, x => v = x).ToLerpTween();
+        t.To = 100;
+        int updates = 0;
+        t.Updated.Subscribe(_ => { updates++; t.Dispose(); });
+        t.StartImmediately();
+        Host.RunSeconds(0.5f);
+        Assert.Equal(1, updates);
+        Assert.Equal(0, v);
+    }
+
     // Disposing the target cuts the tween short: it stops moving and still sends Done.
     [Fact]
     public void DisposedTargetEndsTheTweenWithDone()
